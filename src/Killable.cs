@@ -137,7 +137,7 @@ public class Killable : MonoBehaviour {
 	
 	public virtual void SpawnBulletPrefab()
 	{
-		if(playertype ==PlayerType.PlayerPlane )
+		if(playertype ==PlayerType.PlayerPlane1 )
 			_poolManager.Spawn(BulletSupplyPrefab[0], Trans.position, Quaternion.identity);
 		else if(playertype ==PlayerType.PlayerPlane2 )
 			_poolManager.Spawn(BulletSupplyPrefab[1], Trans.position, Quaternion.identity);
@@ -164,7 +164,7 @@ public class Killable : MonoBehaviour {
 	
 	public virtual void SpawnLifePrefab()
 	{
-		if(playertype ==PlayerType.PlayerPlane )
+		if(playertype ==PlayerType.PlayerPlane1 )
 			_poolManager.Spawn(LifeSupplyPrefab[0], Trans.position, Quaternion.identity);
 		else if(playertype ==PlayerType.PlayerPlane2 )
 			_poolManager.Spawn(LifeSupplyPrefab[1], Trans.position, Quaternion.identity);

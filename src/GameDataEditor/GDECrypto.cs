@@ -38,7 +38,7 @@ namespace GameDataEditor
                     using (ICryptoTransform decryptor = rijndaelManaged.CreateDecryptor(keyBytes, IV)) {
                         using (MemoryStream memoryStream = new MemoryStream(cipherTextBytes)) {
                             using (CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read)) {
-                                int byteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+                                int byteCount = cryptoStream.ReadAtLeast(plainTextBytes, plainTextBytes.Length, false);
                                 plainText = Encoding.UTF8.GetString(plainTextBytes, 0, byteCount);
                             }
                         }

@@ -1,0 +1,199 @@
+// The host: does the engine's part (loads the scenes, runs the frames) and the player's part (picks a
+// plane, difficulty and level as the main menu would, steers, presses the buttons), and prints what the
+// labels and panels show.
+// dotnet run --project example -- [level 1-8] [plane 1-3] [easy|normal|hard]
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityStandardAssets.CrossPlatformInput;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        int level = args.Length > 0 ? Math.Clamp(int.Parse(args[0]), 1, 8) : 1;
+        int plane = args.Length > 1 ? Math.Clamp(int.Parse(args[1]), 1, 3) : 1;
+        Level_Difficult difficult = args.Length > 2
+            ? (Level_Difficult)Enum.Parse(typeof(Level_Difficult), args[2], true)
+            : Level_Difficult.Normal;
+        Scenes.Setup();
+        var player = new Player(Console.WriteLine);
+        player.Choose(level, (PlayerType)(plane - 1), difficult);
+        bool ended = player.Play(1200f);
+        return ended ? 0 : 1;
+    }
+}
+
+/// <summary>The player's part: the main menu's choices, the flying, the buttons, and what is seen.</summary>
+public class Player
+{
+    readonly Action<string> print;
+    int startLevel, lastWave = -1, lastLives = -1, continues;
+    string lastScore, lastTimeDown, stopScene;
+    bool tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
+    public bool Ended { get; private set; }
+
+    static Player current;
+
+    static Player()
+    {
+        SceneManager.sceneLoaded += (scene, mode) => current?.OnSceneLoaded(scene.name);
+    }
+
+    public Player(Action<string> print)
+    {
+        this.print = print;
+        current = this;
+    }
+
+    void Say(string text) => print($"[{Time.time,7:0.00}s] {text}");
+
+    /// <summary>What the main menu does when a level is picked: the run's settings, then the loading scene.</summary>
+    public void Choose(int level, PlayerType plane, Level_Difficult difficult)
+    {
+        startLevel = level;
+        GameDataSingleton data = GameDataSingleton.Instance;
+        data.resetPlayScenesData();
+        data.setSelectPlayerType(plane);
+        data.setSelectBulletType(Bullet_type.Type1);
+        data.resetBullet();
+        data.setCurrentDifficult(difficult);
+        data.setIntoLevelNum(level);
+        data.currentLevel = level.ToString();
+        stopScene = level < 8 ? (level + 1).ToString() : "MainMenu";
+        Say($"chose level {level}, {plane}, {difficult}");
+        SceneManager.LoadScene("AsynclLoadScenes");
+    }
+
+    /// <summary>Plays until the scene after the chosen level (or the main menu) has started.</summary>
+    public bool Play(float maxSeconds)
+    {
+        Engine.RunUntil(() => { Step(); return Ended; }, maxSeconds);
+        if (!Ended) Say("stopped: time is up");
+        return Ended;
+    }
+
+    void OnSceneLoaded(string scene)
+    {
+        Say($"scene \"{scene}\" starting");
+        lastWave = lastLives = -1;
+        lastScore = lastTimeDown = null;
+        tallyStarted = nextPressed = warned = winShown = skipPressed = gameOverShown = false;
+    }
+
+    /// <summary>One frame of the player's eyes and hands.</summary>
+    public void Step()
+    {
+        string scene = SceneManager.GetActiveScene().name;
+        if (scene == "MainMenu") { ShowMenu(); Ended = true; return; }
+        if (scene == "AsynclLoadScenes") { Loading(); return; }
+        if (Scenes.level == null || Scenes.level.ui == null) return;
+        if (scene == stopScene && Time.time > 0f && lastWave >= 0) { Ended = true; return; }
+        Fly();
+        Watch();
+    }
+
+    void Loading()
+    {
+        if (Scenes.loading == null || skipPressed || !Scenes.loading.loader.skipButton.activeSelf) return;
+        int picture = Array.FindIndex(Scenes.loading.animation.level, go => go.activeSelf);
+        Say($"loading level {GameDataSingleton.Instance.currentLevel} (picture {picture + 1}), skip button shows: pressing it");
+        skipPressed = true;
+        Scenes.loading.loader.LoadScene();
+    }
+
+    /// <summary>Flies low on the screen under the nearest enemy.</summary>
+    void Fly()
+    {
+        Transform plane = Scenes.level.gameDataManager.getPlayerInstance();
+        if (plane == null) return;
+        Killable target = Scenes.level.gameDataManager.EnemyList
+            .Where(k => k != null && k.gameObject.activeInHierarchy && k.Trans.position.z < 7.5f && k.Trans.position.z > plane.position.z)
+            .OrderBy(k => Math.Abs(k.Trans.position.x - plane.position.x)).FirstOrDefault();
+        float x = target != null ? target.Trans.position.x : 0f;
+        CrossPlatformInputManager.SetAxis("Horizontal", Mathf.Clamp((x - plane.position.x) * 2f, -1f, 1f));
+        CrossPlatformInputManager.SetAxis("Vertical", Mathf.Clamp((-4f - plane.position.z) * 2f, -1f, 1f));
+    }
+
+    void Watch()
+    {
+        GameUIController ui = Scenes.level.ui;
+        WaveController waves = Scenes.level.waveController;
+        if (waves.currentWave != lastWave && waves.getEnemyQueueCount() > 0)
+        {
+            lastWave = waves.currentWave;
+            if (lastWave > 0) Say($"wave {Math.Min(lastWave, waves.getEnemyQueueCount())} of {waves.getEnemyQueueCount()} spawned");
+        }
+        if (!ui.WinPanel.activeSelf && ui.CurrentScore.text != lastScore && ui.CurrentScore.text != "")
+        {
+            lastScore = ui.CurrentScore.text;
+            Say($"score {lastScore} (high score {ui.HighScore.text})");
+        }
+        int lives = GameDataSingleton.Instance.getPlayerLife();
+        if (lives != lastLives)
+        {
+            int icons = ui.LifeGroup.Count(l => l.gameObject.activeSelf);
+            if (lastLives >= 0) Say($"lives {lives}, life icons shown {icons}");
+            lastLives = lives;
+        }
+        if (ui.WarningAnimaition.activeSelf && !warned) { warned = true; Say("boss warning"); }
+        if (ui.WinPanel.activeSelf && !winShown)
+        {
+            winShown = true;
+            Say("win panel shows: pressing for the tally");
+            ui.showWinItems();
+            Say("tally: lives " + ui.WinitemsLabel[0].text + ", bombs " + ui.WinitemsLabel[1].text + ", bullets " + ui.WinitemsLabel[2].text +
+                ", gems " + ui.WinitemsLabel[3].text + "/" + ui.WinitemsLabel[4].text + "/" + ui.WinitemsLabel[5].text + ", total " + ui.WinitemsLabel[6].text);
+            tallyStarted = true;
+        }
+        if (tallyStarted && !nextPressed && ui.Winitems[ui.Winitems.Length - 1].activeSelf)
+        {
+            nextPressed = true;
+            Level_Difficult difficult = GameDataSingleton.Instance.getCurrentDifficult();
+            Say($"tally done: score {ui.CurrentScore.text}, tally left {ui.WinitemsLabel[6].text}");
+            Say($"level {GameDataSingleton.Instance.getLevelData(difficult)} unlocked for {difficult}, plane stage {GameDataSingleton.Instance.getPlaneSeletorStage()}, difficulty stage {GameDataSingleton.Instance.getDifficultyStage()}: pressing next");
+            ui.GotoNextScene();
+        }
+        if (ui.ConfinueConfirm.activeSelf)
+        {
+            if (ui.timedownLabel.text != lastTimeDown)
+            {
+                lastTimeDown = ui.timedownLabel.text;
+                Say($"continue? ({GameDataSingleton.Instance.getContinueTimes()} left) counting down: {lastTimeDown}");
+            }
+            if (lastTimeDown == "7")
+            {
+                lastTimeDown = null;
+                continues++;
+                if (continues == 1)
+                {
+                    Say("pressing continue with one life");
+                    ui.ClickYesContinueButOne();
+                }
+                else
+                {
+                    Say("pressing no continue");
+                    ui.NoContinue();
+                }
+            }
+        }
+        if (ui.GameOverPanel.activeSelf && !gameOverShown)
+        {
+            gameOverShown = true;
+            Say("game over: pressing no continue");
+            ui.NoContinue();
+        }
+    }
+
+    void ShowMenu()
+    {
+        foreach (HighScoreUIController panel in Scenes.menu.panels)
+        {
+            Say($"high scores, {panel.difficultPanel}:");
+            for (int i = 0; i < panel.scoreLabel.Length; i++)
+                print($"    {i + 1,2}. {panel.scoreLabel[i].text,8}  levels {panel.levelLabel[i].text,-5} {panel.DateLabel[i].text}");
+        }
+        Say("languages: " + string.Join(", ", Scenes.menu.popup.items) + "; selected " + Scenes.menu.popup.value);
+    }
+}
