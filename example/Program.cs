@@ -31,7 +31,7 @@ public class Player
     readonly Action<string> print;
     int startLevel, lastWave = -1, lastLives = -1, continues;
     string lastScore, lastTimeDown, stopScene;
-    bool tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
+    bool promptSeen, tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
     public bool Ended { get; private set; }
 
     static Player current;
@@ -103,15 +103,20 @@ public class Player
         Scenes.loading.loader.LoadScene();
     }
 
-    /// <summary>Flies low on the screen under the nearest enemy.</summary>
+    /// <summary>Flies low on the screen under the nearest enemy, and sidesteps enemy bullets close above.</summary>
     void Fly()
     {
         Transform plane = Scenes.level.gameDataManager.getPlayerInstance();
         if (plane == null) return;
+        Vector3 p = plane.position;
         Killable target = Scenes.level.gameDataManager.EnemyList
-            .Where(k => k != null && k.gameObject.activeInHierarchy && k.Trans.position.z < 7.5f && k.Trans.position.z > plane.position.z)
-            .OrderBy(k => Math.Abs(k.Trans.position.x - plane.position.x)).FirstOrDefault();
+            .Where(k => k != null && k.gameObject.activeInHierarchy && k.Trans.position.z < 7.5f && k.Trans.position.z > p.z)
+            .OrderBy(k => Math.Abs(k.Trans.position.x - p.x)).FirstOrDefault();
         float x = target != null ? target.Trans.position.x : 0f;
+        GameObject threat = GameObject.FindGameObjectsWithTag("EnemyBullet")
+            .Where(b => Math.Abs(b.transform.position.x - p.x) < 1f && b.transform.position.z > p.z - 0.5f && b.transform.position.z < p.z + 3f)
+            .OrderBy(b => b.transform.position.z).FirstOrDefault();
+        if (threat != null) x = threat.transform.position.x > p.x && p.x > -2.5f || p.x > 2.5f ? p.x - 2f : p.x + 2f;
         CrossPlatformInputManager.SetAxis("Horizontal", Mathf.Clamp((x - plane.position.x) * 2f, -1f, 1f));
         CrossPlatformInputManager.SetAxis("Vertical", Mathf.Clamp((-4f - plane.position.z) * 2f, -1f, 1f));
     }
@@ -123,7 +128,7 @@ public class Player
         if (waves.currentWave != lastWave && waves.getEnemyQueueCount() > 0)
         {
             lastWave = waves.currentWave;
-            if (lastWave > 0) Say($"wave {Math.Min(lastWave, waves.getEnemyQueueCount())} of {waves.getEnemyQueueCount()} spawned");
+            if (lastWave > 0 && lastWave <= waves.getEnemyQueueCount()) Say($"wave {Math.Min(lastWave, waves.getEnemyQueueCount())} of {waves.getEnemyQueueCount()} spawned");
         }
         if (!ui.WinPanel.activeSelf && ui.CurrentScore.text != lastScore && ui.CurrentScore.text != "")
         {
@@ -137,7 +142,17 @@ public class Player
             if (lastLives >= 0) Say($"lives {lives}, life icons shown {icons}");
             lastLives = lives;
         }
-        if (ui.WarningAnimaition.activeSelf && !warned) { warned = true; Say("boss warning"); }
+        if (ui.WarningAnimaition.activeSelf && !warned)
+        {
+            warned = true;
+            Say($"boss warning: pressing bomb ({GameDataSingleton.Instance.getBombCount()} bombs)");
+            ui.ShootBoom();
+        }
+        if (ui.SuperBulletButton.activeSelf && !winShown)
+        {
+            Say("super weapon charged: pressing it");
+            ui.shotSuperBullet();
+        }
         if (ui.WinPanel.activeSelf && !winShown)
         {
             winShown = true;
@@ -155,16 +170,22 @@ public class Player
             Say($"level {GameDataSingleton.Instance.getLevelData(difficult)} unlocked for {difficult}, plane stage {GameDataSingleton.Instance.getPlaneSeletorStage()}, difficulty stage {GameDataSingleton.Instance.getDifficultyStage()}: pressing next");
             ui.GotoNextScene();
         }
-        if (ui.ConfinueConfirm.activeSelf)
+        if (!ui.ConfinueConfirm.activeSelf) promptSeen = false;
+        else if (!promptSeen)
+        {
+            promptSeen = true;
+            lastTimeDown = ui.timedownLabel.text;
+            Say($"continue? ({GameDataSingleton.Instance.getContinueTimes()} left)");
+        }
+        else
         {
             if (ui.timedownLabel.text != lastTimeDown)
             {
                 lastTimeDown = ui.timedownLabel.text;
-                Say($"continue? ({GameDataSingleton.Instance.getContinueTimes()} left) counting down: {lastTimeDown}");
+                Say($"counting down: {lastTimeDown}");
             }
             if (lastTimeDown == "7")
             {
-                lastTimeDown = null;
                 continues++;
                 if (continues == 1)
                 {

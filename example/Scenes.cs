@@ -299,6 +299,7 @@ public static class Scenes
         GameObject progress = Make("SuperBulletProgress", r);
         ui.SuperBulletProgress = Add<UISprite>(progress);
         ui.SuperBulletProgress.fillAmount = 0f;
+        ui.SuperBulletCd = 12f;
         ui.SuperBulletButton = Make("SuperBulletButton", r, false);
         ui.Bomb = Children("BombIcon", r, 6, false);
         ui.BombButton = Add<UIButton>(Make("BombButton", r));
