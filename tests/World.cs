@@ -16,9 +16,10 @@ public static class World
     }
 
     /// <summary>Starts a level scene and runs until the player's plane is in it.</summary>
-    public static Scenes.Level StartLevel(int level = 1, PlayerType plane = PlayerType.PlayerPlane1, Level_Difficult difficult = Level_Difficult.Normal)
+    public static Scenes.Level StartLevel(int level = 1, PlayerType plane = PlayerType.PlayerPlane1, Level_Difficult difficult = Level_Difficult.Normal, System.Action setup = null)
     {
         Fresh();
+        setup?.Invoke();
         GameDataSingleton data = GameDataSingleton.Instance;
         data.resetPlayScenesData();
         data.setSelectPlayerType(plane);
