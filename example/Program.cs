@@ -31,7 +31,7 @@ public class Player
     readonly Action<string> print;
     int startLevel, lastWave = -1, lastLives = -1, continues;
     string lastScore, lastTimeDown, stopScene;
-    bool promptSeen, tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
+    bool played, promptSeen, tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
     public bool Ended { get; private set; }
 
     static Player current;
@@ -49,10 +49,17 @@ public class Player
 
     void Say(string text) => print($"[{Time.time,7:0.00}s] {text}");
 
-    /// <summary>What the main menu does when a level is picked: the run's settings, then the loading scene.</summary>
+    /// <summary>
+    /// The main menu: its high-score tables and language list are read, a language is picked, then
+    /// the run's settings and the loading scene, as the menu's buttons do.
+    /// </summary>
     public void Choose(int level, PlayerType plane, Level_Difficult difficult)
     {
-        startLevel = level;
+        SceneManager.LoadScene("MainMenu");
+        Engine.Tick();
+        ShowMenu();
+        Scenes.menu.popup.value = Scenes.menu.popup.items[1];
+        Say("picked language " + Localization.language);
         GameDataSingleton data = GameDataSingleton.Instance;
         data.resetPlayScenesData();
         data.setSelectPlayerType(plane);
@@ -86,10 +93,11 @@ public class Player
     public void Step()
     {
         string scene = SceneManager.GetActiveScene().name;
-        if (scene == "MainMenu") { ShowMenu(); Ended = true; return; }
+        if (scene == "MainMenu") { if (played) { ShowMenu(); Ended = true; } return; }
         if (scene == "AsynclLoadScenes") { Loading(); return; }
         if (Scenes.level == null || Scenes.level.ui == null) return;
-        if (scene == stopScene && Time.time > 0f && lastWave >= 0) { Ended = true; return; }
+        if (scene == stopScene && lastWave >= 0) { Ended = true; return; }
+        played = true;
         Fly();
         Watch();
     }
