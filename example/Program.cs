@@ -60,6 +60,15 @@ public class Player
         ShowMenu();
         Scenes.menu.popup.value = Scenes.menu.popup.items[1];
         Say("picked language " + Localization.language);
+        NewRun(level, plane, difficult);
+        stopScene = level < 8 ? (level + 1).ToString() : "MainMenu";
+        Say($"chose level {level}, {plane}, {difficult}");
+        SceneManager.LoadScene("AsynclLoadScenes");
+    }
+
+    /// <summary>The run's settings that the main menu's buttons make.</summary>
+    public static void NewRun(int level, PlayerType plane, Level_Difficult difficult)
+    {
         GameDataSingleton data = GameDataSingleton.Instance;
         data.resetPlayScenesData();
         data.setSelectPlayerType(plane);
@@ -68,9 +77,6 @@ public class Player
         data.setCurrentDifficult(difficult);
         data.setIntoLevelNum(level);
         data.currentLevel = level.ToString();
-        stopScene = level < 8 ? (level + 1).ToString() : "MainMenu";
-        Say($"chose level {level}, {plane}, {difficult}");
-        SceneManager.LoadScene("AsynclLoadScenes");
     }
 
     /// <summary>Plays until the scene after the chosen level (or the main menu) has started.</summary>

@@ -20,14 +20,7 @@ public static class World
     {
         Fresh();
         setup?.Invoke();
-        GameDataSingleton data = GameDataSingleton.Instance;
-        data.resetPlayScenesData();
-        data.setSelectPlayerType(plane);
-        data.setSelectBulletType(Bullet_type.Type1);
-        data.resetBullet();
-        data.setCurrentDifficult(difficult);
-        data.setIntoLevelNum(level);
-        data.currentLevel = level.ToString();
+        Player.NewRun(level, plane, difficult);
         SceneManager.LoadScene(level.ToString());
         Engine.Tick();
         Assert.True(Engine.RunUntil(() => Scenes.level.gameDataManager.getPlayerInstance() != null, 2f));
