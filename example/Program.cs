@@ -29,9 +29,9 @@ public static class Program
 public class Player
 {
     readonly Action<string> print;
-    int startLevel, lastWave = -1, lastLives = -1, continues;
-    string lastScore, lastTimeDown, stopScene;
-    bool played, promptSeen, tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
+    int lastWave = -1, lastLives = -1, continues;
+    string lastScore, lastTimeDown;
+    bool bombed, hit, played, promptSeen, tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
     public bool Ended { get; private set; }
 
     static Player current;
@@ -61,7 +61,6 @@ public class Player
         Scenes.menu.popup.value = Scenes.menu.popup.items[1];
         Say("picked language " + Localization.language);
         NewRun(level, plane, difficult);
-        stopScene = level < 8 ? (level + 1).ToString() : "MainMenu";
         Say($"chose level {level}, {plane}, {difficult}");
         SceneManager.LoadScene("AsynclLoadScenes");
     }
@@ -79,7 +78,7 @@ public class Player
         data.currentLevel = level.ToString();
     }
 
-    /// <summary>Plays until the scene after the chosen level (or the main menu) has started.</summary>
+    /// <summary>Plays level after level until the run ends in the main menu: after level 8, or without a continue.</summary>
     public bool Play(float maxSeconds)
     {
         Engine.RunUntil(() => { Step(); return Ended; }, maxSeconds);
@@ -92,7 +91,7 @@ public class Player
         Say($"scene \"{scene}\" starting");
         lastWave = lastLives = -1;
         lastScore = lastTimeDown = null;
-        tallyStarted = nextPressed = warned = winShown = skipPressed = gameOverShown = false;
+        tallyStarted = nextPressed = warned = bombed = winShown = skipPressed = gameOverShown = false;
     }
 
     /// <summary>One frame of the player's eyes and hands.</summary>
@@ -102,7 +101,6 @@ public class Player
         if (scene == "MainMenu") { if (played) { ShowMenu(); Ended = true; } return; }
         if (scene == "AsynclLoadScenes") { Loading(); return; }
         if (Scenes.level == null || Scenes.level.ui == null) return;
-        if (scene == stopScene && lastWave >= 0) { Ended = true; return; }
         played = true;
         Fly();
         Watch();
@@ -149,17 +147,29 @@ public class Player
             lastScore = ui.CurrentScore.text;
             Say($"score {lastScore} (high score {ui.HighScore.text})");
         }
+        Transform plane = Scenes.level.gameDataManager.getPlayerInstance();
+        if (hit && plane != null && plane.GetComponent<PlayerController>().CurrentPlayerStates == PlayerStates.Alive)
+        {
+            hit = false;
+            Say("plane back, shielded");
+        }
         int lives = GameDataSingleton.Instance.getPlayerLife();
         if (lives != lastLives)
         {
             int icons = ui.LifeGroup.Count(l => l.gameObject.activeSelf);
-            if (lastLives >= 0) Say($"lives {lives}, life icons shown {icons}");
+            if (lastLives > lives) hit = true;
+            if (lastLives >= 0) Say($"{(hit ? "plane hit: " : "")}lives {lives}, life icons shown {icons}");
             lastLives = lives;
         }
         if (ui.WarningAnimaition.activeSelf && !warned)
         {
             warned = true;
-            Say($"boss warning: pressing bomb ({GameDataSingleton.Instance.getBombCount()} bombs)");
+            Say("boss warning");
+        }
+        if (Scenes.level.waveController.BossHPProgressBar.gameObject.activeSelf && !bombed)
+        {
+            bombed = true;
+            Say($"boss HP bar shows: pressing bomb ({GameDataSingleton.Instance.getBombCount()} bombs)");
             ui.ShootBoom();
         }
         if (ui.SuperBulletButton.activeSelf && !winShown)
