@@ -68,9 +68,13 @@ public class Plane1BulletController : MonoBehaviour
             ctrl.StartShotRoutine();
     }
 
+    /// <summary>
+    /// Turns every super shot off, so one started before a Bullet_type change stops too.
+    /// </summary>
     public void FinishSuperBulletByType()
     {
-        SuperShots[(int)Singleton<GameDataSingleton>.Instance.getSelectBulletType()].SetActive(false);
+        foreach (GameObject super in SuperShots)
+            super.SetActive(false);
     }
 
     public void Debug_UpgradeBullet()

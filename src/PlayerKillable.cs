@@ -80,7 +80,7 @@ public class PlayerKillable : MonoBehaviour
     /// </summary>
     public void TakeDamage(int damage)
     {
-        if (pc.isShield || pc.CurrentPlayerStates == PlayerStates.Dead)
+        if (pc.isShield || pc.CurrentPlayerStates != PlayerStates.Alive)
             return;
         pc.CurrentPlayerStates = PlayerStates.Dead;
         pc.collider.enabled = false;
