@@ -23,7 +23,6 @@ public static class Scenes
         public WaveController waveController;
         public GameUIController ui;
         public SettingUIController setting;
-        public Camera camera;
         public GameObject[] planes;
         public Transform bomb, explosion, hitSpark;
         public Dictionary<string, GameObject> supplies = new Dictionary<string, GameObject>();
