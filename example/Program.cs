@@ -102,6 +102,7 @@ public class Player
         if (scene == "AsynclLoadScenes") { Loading(); return; }
         if (Scenes.level == null || Scenes.level.ui == null) return;
         played = true;
+        Scenes.EndEffects();
         Fly();
         Watch();
     }

@@ -1,6 +1,7 @@
 // The host's scenes: what the scene files and prefabs hold in the engine, made in code with blank art.
 // Engine.SceneBuilder calls Build when SceneManager loads a scene; the tests reuse it.
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using PathologicalGames;
 using UnityEngine;
@@ -256,6 +257,22 @@ public static class Scenes
         Add<BoxCollider>(magnet).size = new Vector3(20f, 1f, 1f);
         level.magnet = Add<MagnetController>(magnet);
         level.magnet.matchingTags = new List<string>(SupplyTags);
+    }
+
+    static readonly Dictionary<GameObject, float> effectStarts = new Dictionary<GameObject, float>();
+
+    /// <summary>The explosions' animation event: an effect ends half a second after it shows.</summary>
+    public static void EndEffects()
+    {
+        foreach (GameObject e in GameObject.FindGameObjectsWithTag("Explosion"))
+            if (!effectStarts.ContainsKey(e)) effectStarts[e] = Time.time;
+            else if (Time.time - effectStarts[e] >= 0.5f)
+            {
+                effectStarts.Remove(e);
+                e.GetComponentInChildren<EffectDespawn>().DespawnEffect();
+            }
+        foreach (GameObject e in effectStarts.Keys.ToArray())
+            if (e == null || !e.activeInHierarchy) effectStarts.Remove(e);
     }
 
     static Transform Explosion(string name, Transform parent)

@@ -2,6 +2,7 @@
 // (OnTriggerEnter once when two start to overlap, unless their layers are set apart) and raycasts.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -89,7 +90,7 @@ namespace UnityEngine
         {
             var live = new List<Collider>();
             foreach (Collider c in Engine.colliders) if (c.Live) live.Add(c);
-            var now = new HashSet<(int, int)>();
+            var now = new Dictionary<(int, int), (Collider, Collider)>();
             var enter = new List<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
@@ -98,15 +99,16 @@ namespace UnityEngine
                     if (ReferenceEquals(a.gameObject, b.gameObject) || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
                     if (!Overlap(a, b) || Related(a.transform, b.transform)) continue;
                     var key = (Math.Min(a.GetInstanceID(), b.GetInstanceID()), Math.Max(a.GetInstanceID(), b.GetInstanceID()));
-                    now.Add(key);
+                    now[key] = (a, b);
                     if (!touching.Contains(key)) enter.Add((a, b));
                 }
-            touching = now;
             foreach ((Collider a, Collider b) in enter)
             {
                 if (a.Live && b.Live) Engine.Send(a.gameObject, "OnTriggerEnter", b);
                 if (a.Live && b.Live) Engine.Send(b.gameObject, "OnTriggerEnter", a);
             }
+            // a collider switched off by a message no longer touches: back in play, it meets again
+            touching = new HashSet<(int, int)>(now.Where(p => p.Value.Item1.Live && p.Value.Item2.Live).Select(p => p.Key));
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
