@@ -3,6 +3,7 @@
 // labels and panels show.
 // dotnet run --project example -- [level 1-8] [plane 1-3] [easy|normal|hard]
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -29,7 +30,9 @@ public static class Program
 public class Player
 {
     readonly Action<string> print;
-    int lastWave = -1, lastLives = -1, continues;
+    readonly HashSet<Killable> entered = new HashSet<Killable>();
+    BossStatus? bossStatus;
+    int mostBullets, lastWave = -1, lastLives = -1, continues;
     string lastScore, lastTimeDown;
     bool bombed, hit, played, promptSeen, tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
     public bool Ended { get; private set; }
@@ -90,6 +93,9 @@ public class Player
     {
         Say($"scene \"{scene}\" starting");
         lastWave = lastLives = -1;
+        entered.Clear();
+        mostBullets = 0;
+        bossStatus = null;
         lastScore = lastTimeDown = null;
         tallyStarted = nextPressed = warned = bombed = winShown = skipPressed = gameOverShown = false;
     }
@@ -147,6 +153,24 @@ public class Player
         {
             lastScore = ui.CurrentScore.text;
             Say($"score {lastScore} (high score {ui.HighScore.text})");
+        }
+        entered.RemoveWhere(k => k == null || !k.gameObject.activeInHierarchy);
+        foreach (Killable enemy in Scenes.level.gameDataManager.EnemyList.Where(k => k != null && k.gameObject.activeInHierarchy))
+        {
+            if (entered.Add(enemy) && enemy.Ed.enemyType != EnemyType.BOSSENEMY)
+                Say($"{enemy.name.Replace("(Clone)", "")} in, firing {enemy.GetComponentInChildren<UbhBaseShot>().GetType().Name}");
+            if (enemy.Ed.enemyType == EnemyType.BOSSENEMY && enemy.Ed.bossStatus != bossStatus)
+            {
+                bossStatus = enemy.Ed.bossStatus;
+                UbhShotCtrl shot = enemy.Ed._BossShot[(int)bossStatus];
+                Say($"boss {bossStatus}, HP bar {Scenes.level.waveController.BossHPProgressBar.value:0.00}, firing {shot._ShotList[0]._ShotObj.GetType().Name}");
+            }
+        }
+        int bullets = GameObject.FindGameObjectsWithTag("EnemyBullet").Length;
+        if (bullets >= mostBullets + 10)
+        {
+            mostBullets = bullets / 10 * 10;
+            Say($"{bullets} enemy bullets in the air");
         }
         Transform plane = Scenes.level.gameDataManager.getPlayerInstance();
         if (hit && plane != null && plane.GetComponent<PlayerController>().CurrentPlayerStates == PlayerStates.Alive)
