@@ -64,8 +64,8 @@ namespace UnityEngine
 
     public class TrailRenderer : Renderer
     {
-        public int clearCount;
-        public void Clear() => clearCount++;
+        /// <summary>Nothing is drawn, so there is no trail to clear.</summary>
+        public void Clear() { }
     }
 
     public class AudioClip : Object
@@ -80,15 +80,13 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float volume = 1f;
-        public bool mute;
         float startedAt = -1f;
 
         public bool isPlaying => startedAt >= 0f && clip != null && (loop || Time.time - startedAt < clip.length);
         public void Play() => startedAt = Time.time;
         public void Stop() => startedAt = -1f;
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) => lastOneShot = oneShot;
-        /// <summary>What PlayOneShot was last given (nothing is heard).</summary>
-        public AudioClip lastOneShot { get; private set; }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
+
     }
 
     public class Animation : Behaviour

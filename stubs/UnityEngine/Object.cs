@@ -145,8 +145,6 @@ namespace UnityEngine
                 Collect(child.gameObject, includeInactive, list);
         }
 
-        public void SendMessage(string methodName, object value = null) => Engine.Send(this, methodName, value);
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject go in Engine.AllObjects())
@@ -159,12 +157,6 @@ namespace UnityEngine
             foreach (GameObject go in Engine.AllObjects())
                 if (go.tag == tag && go.activeInHierarchy) list.Add(go);
             return list.ToArray();
-        }
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Engine.AllObjects())
-                if (go.name == name && go.activeInHierarchy) return go;
-            return null;
         }
     }
 
@@ -189,7 +181,6 @@ namespace UnityEngine
             }
             return default;
         }
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 
     public class Transform : Component, IEnumerable
@@ -237,7 +228,6 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Translate(Vector3 d) => position += rotation * d;
         public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -247,7 +237,6 @@ namespace UnityEngine
         }
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-        public Vector3 TransformPoint(Vector3 p) => position + rotation * p;
         public Transform Find(string childName)
         {
             foreach (Transform c in children) if (c.name == childName) return c;
@@ -285,9 +274,6 @@ namespace UnityEngine
         public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
-        public static void print(object message) => Debug.Log(message);
     }
 }
