@@ -30,8 +30,6 @@ namespace PathologicalGames
             }
         }
 
-        public bool ContainsKey(string poolName) => TryGetValue(poolName, out _);
-
         public bool TryGetValue(string poolName, out SpawnPool pool) =>
             pools.TryGetValue(poolName ?? "", out pool) && pool != null;
     }
