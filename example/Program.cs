@@ -32,7 +32,7 @@ public class Player
     readonly Action<string> print;
     readonly HashSet<Killable> entered = new HashSet<Killable>();
     BossStatus? bossStatus;
-    int mostBullets, lastWave = -1, lastLives = -1, continues;
+    int mostBullets, lastWave = -1, lastLives = -1, bossShot = -1, continues;
     string lastScore, lastTimeDown;
     bool bombed, hit, played, promptSeen, tallyStarted, nextPressed, warned, winShown, skipPressed, gameOverShown;
     public bool Ended { get; private set; }
@@ -92,7 +92,7 @@ public class Player
     void OnSceneLoaded(string scene)
     {
         Say($"scene \"{scene}\" starting");
-        lastWave = lastLives = -1;
+        lastWave = lastLives = bossShot = -1;
         entered.Clear();
         mostBullets = 0;
         bossStatus = null;
@@ -159,11 +159,17 @@ public class Player
         {
             if (entered.Add(enemy) && enemy.Ed.enemyType != EnemyType.BOSSENEMY)
                 Say($"{enemy.name.Replace("(Clone)", "")} in, firing {enemy.GetComponentInChildren<UbhBaseShot>().GetType().Name}");
-            if (enemy.Ed.enemyType == EnemyType.BOSSENEMY && enemy.Ed.bossStatus != bossStatus)
+            if (enemy.Ed.enemyType != EnemyType.BOSSENEMY) continue;
+            if (enemy.Ed.bossStatus != bossStatus)
             {
                 bossStatus = enemy.Ed.bossStatus;
-                UbhShotCtrl shot = enemy.Ed._BossShot[(int)bossStatus];
-                Say($"boss {bossStatus}, HP bar {Scenes.level.waveController.BossHPProgressBar.value:0.00}, firing {shot._ShotList[0]._ShotObj.GetType().Name}");
+                Say($"boss {bossStatus}, HP bar {Scenes.level.waveController.BossHPProgressBar.value:0.00}");
+            }
+            int shotOn = Array.FindIndex(enemy.Ed._BossShot, s => s.gameObject.activeSelf);
+            if (shotOn >= 0 && shotOn != bossShot)
+            {
+                bossShot = shotOn;
+                Say($"boss phase {shotOn + 1} shot on, firing {enemy.Ed._BossShot[shotOn]._ShotList[0]._ShotObj.GetType().Name}");
             }
         }
         int bullets = GameObject.FindGameObjectsWithTag("EnemyBullet").Length;
@@ -191,10 +197,10 @@ public class Player
             warned = true;
             Say("boss warning");
         }
-        if (Scenes.level.waveController.BossHPProgressBar.gameObject.activeSelf && !bombed)
+        if (bossStatus == BossStatus.Status4 && !bombed)
         {
             bombed = true;
-            Say($"boss HP bar shows: pressing bomb ({GameDataSingleton.Instance.getBombCount()} bombs)");
+            Say($"boss's last phase: pressing bomb ({GameDataSingleton.Instance.getBombCount()} bombs)");
             ui.ShootBoom();
         }
         if (ui.SuperBulletButton.activeSelf && !winShown)
@@ -232,16 +238,12 @@ public class Player
             {
                 lastTimeDown = ui.timedownLabel.text;
                 Say($"counting down: {lastTimeDown}");
-            }
-            if (lastTimeDown == "7")
-            {
-                continues++;
-                if (continues == 1)
+                if (lastTimeDown == "7" && ++continues == 1)
                 {
                     Say("pressing continue with one life");
                     ui.ClickYesContinueButOne();
                 }
-                else
+                else if (lastTimeDown == "7")
                 {
                     Say("pressing no continue");
                     ui.NoContinue();

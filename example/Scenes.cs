@@ -232,27 +232,26 @@ public static class Scenes
         level.waveController.gameUIController = level.ui;
         level.waveController.BossHPProgressBar = Add<UIProgressBar>(bar);
 
-        // a tower with its turret, the laser on the tower's line, the map and the magnet
-        GameObject tower = At(Make("Tower1", null, true, "Enemy", EnemyLayer), 3f, 5f);
+        // the map with a tower and its turret and the laser on the tower's line, and the magnet
+        level.map = Add<MapScroller>(Make("Map"));
+        level.map.mapLength = 30f;
+        GameObject tower = At(Make("Tower1", level.map.transform, true, "Enemy", EnemyLayer), 3f, 5f);
         Sphere(tower, 0.6f);
         EnemyDefinition towerDef = Add<EnemyDefinition>(tower);
         towerDef.enemyType = EnemyType.TWOER;
         towerDef.enemyTag = EnemyTag.T1;
         level.tower = Add<Killable>(tower);
         level.tower.Ed = towerDef;
-        level.tower.limitPerXFrame = 1;
         level.tower.ExplosionPrefab = level.explosion.gameObject;
         GameObject turret = Turret(tower.transform, level.enemyBullet, enemyBullet2, 1, true);
         Add<ChangeTowerRotate>(tower).Turret = turret.transform;
         GameObject arcs = Make("LaserArcs");
-        GameObject laserObject = At(Make("LaserTower"), -4f, 5f);
+        GameObject laserObject = At(Make("LaserTower", level.map.transform), -4f, 5f);
         level.laser = Add<LaserTower>(laserObject);
         level.laser.arcPrefab = arcTemplate;
         level.laser.end = tower.transform;
         level.laser.endPoint = tower.transform;
         level.laser.globalSpaceTransform = arcs.transform;
-        level.map = Add<MapScroller>(Make("Map"));
-        level.map.mapLength = 30f;
         GameObject magnet = At(Make("Magnet", null, true, "Untagged", MagnetLayer), 0f, -9f);
         Add<BoxCollider>(magnet).size = new Vector3(20f, 1f, 1f);
         level.magnet = Add<MagnetController>(magnet);
@@ -447,7 +446,6 @@ public static class Scenes
         ed.isSupply = type == EnemyType.MIDDLEENEMY;
         Killable k = Add<Killable>(e);
         k.Ed = ed;
-        k.limitPerXFrame = 1;
         k.ExplosionPrefab = level.explosion.gameObject;
         k.GemSupplyPrefab = new[] { level.supplies["Gem1"].transform, level.supplies["Gem2"].transform, level.supplies["Gem3"].transform };
         Transform bulletSupply = level.supplies["BulletSupply"].transform, lifeSupply = level.supplies["LifeSupply"].transform;

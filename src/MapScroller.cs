@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Scrolls the map down the screen. Each time a whole map length has gone by, the map starts over
-/// and openLasers tells the laser towers on it to switch on again.
+/// Scrolls the map down the screen. Each time a whole map length has gone by, the map starts over,
+/// the towers killed on it come back, and openLasers tells the laser towers on it to switch on again.
 /// </summary>
 public class MapScroller : MonoBehaviour
 {
@@ -26,6 +26,8 @@ public class MapScroller : MonoBehaviour
         if (scrolled >= mapLength)
         {
             scrolled -= mapLength;
+            foreach (Killable tower in GetComponentsInChildren<Killable>(true))
+                tower.gameObject.SetActive(true);
             if (openLasers != null)
                 openLasers();
         }

@@ -178,14 +178,14 @@ public class EnemyAttackTests
         UIProgressBar bar = level.waveController.BossHPProgressBar;
         Engine.Tick();
         Assert.Equal(new[] { true, false, false, false }, ed._BossShot.Select(s => s.gameObject.activeSelf));
-        killable.TakeDamage(19);
+        killable.TakeDamage(249);
         Assert.Equal(BossStatus.Status1, ed.bossStatus);
         Assert.True(bar.gameObject.activeSelf);
-        Assert.Equal(61f / 80f, bar.value, 3);
+        Assert.Equal(0.751f, bar.value, 3);
         string[] clips = { "action1", "action2", "action2" };
         for (int phase = 1; phase < 4; phase++)
         {
-            killable.TakeDamage(phase == 1 ? 1 : 20);
+            killable.TakeDamage(phase == 1 ? 1 : 250);
             Assert.Equal((BossStatus)phase, ed.bossStatus);
             Assert.True(killable.EnemyAnimation.IsPlaying(clips[phase - 1]));
             Assert.Equal(1f - phase / 4f, bar.value, 3);
@@ -196,7 +196,7 @@ public class EnemyAttackTests
             Assert.NotEmpty(Bullets(boss, 0.9f));
         }
         int score = GameDataSingleton.Instance.getTotalScore();
-        killable.TakeDamage(20);
+        killable.TakeDamage(250);
         Assert.False(boss.gameObject.activeSelf);
         Assert.Equal(0f, bar.value);
         Assert.Equal(score + 10000, GameDataSingleton.Instance.getTotalScore());
@@ -211,16 +211,23 @@ public class EnemyAttackTests
         int lives = data.getPlayerLife();
         Engine.Run(0.2f);
         Assert.Equal(lives, data.getPlayerLife());
-        Player(level).position = new Vector3(0f, 0f, 5f);
+        Player(level).position = new Vector3(0f, 0f, level.laser.transform.position.z - 0.2f);
         Engine.Run(0.2f);
         Assert.Equal(lives - 1, data.getPlayerLife());
         level.tower.TakeDamage(10);
         Engine.Tick();
         Assert.False(level.laser.gameObject.activeSelf);
-        level.tower.gameObject.SetActive(true);
+        Assert.DoesNotContain(level.tower, level.gameDataManager.EnemyList);
         Engine.RunUntil(() => level.map.transform.position.z < 0.5f - level.map.mapLength, 30f);
         Assert.False(level.laser.gameObject.activeSelf);
         Assert.True(Engine.RunUntil(() => level.laser.gameObject.activeSelf, 1f));
+        Assert.Contains(level.tower, level.gameDataManager.EnemyList);
+        Engine.Run(0.5f);
+        Assert.True(level.laser.gameObject.activeSelf);
+        level.tower.TakeDamage(9);
+        Assert.True(level.tower.gameObject.activeSelf);
+        level.tower.TakeDamage(1);
+        Assert.False(level.tower.gameObject.activeSelf);
     }
 
     [Fact]

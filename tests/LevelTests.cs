@@ -31,6 +31,8 @@ public class LevelTests
         }, 300f);
 
         Assert.True(won);
+        Assert.Contains(seen, l => l.Contains("boss phase 4 shot on"));
+        Assert.DoesNotContain(Scenes.level.gameDataManager.EnemyList, k => k.Ed.enemyType == EnemyType.BOSSENEMY);
         Assert.Equal("PlayerPlane2(Clone)", Scenes.level.gameDataManager.getPlayerInstance().name);
         var waves = seen.Where(l => l.Contains(" of 5 spawned")).Select(l => l.Substring(l.IndexOf("wave"))).ToList();
         Assert.Equal(new[] { "wave 1 of 5 spawned", "wave 2 of 5 spawned", "wave 3 of 5 spawned", "wave 4 of 5 spawned", "wave 5 of 5 spawned" }, waves);

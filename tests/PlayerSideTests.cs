@@ -49,11 +49,12 @@ public class PlayerSideTests
     static Scenes.Level ShotDown(Scenes.Level l)
     {
         PlayerController pc = Pc(l);
-        while (Data.getPlayerLife() > 0)
+        for (int shots = 0; shots < 10 && Data.getPlayerLife() > 0; shots++)
         {
             Assert.True(Engine.RunUntil(() => pc.CurrentPlayerStates == PlayerStates.Alive && !pc.isShield, 5f));
             Shoot(l);
         }
+        Assert.Equal(0, Data.getPlayerLife());
         return l;
     }
 
@@ -127,16 +128,21 @@ public class PlayerSideTests
         Assert.False(small.gameObject.activeSelf);
         Assert.DoesNotContain(small, l.gameDataManager.EnemyList);
         Assert.Equal(100, Data.getTotalScore());
-        Assert.Equal(0.75f, l.waveController.BossHPProgressBar.value, 3);
+        Assert.Equal(0.98f, l.waveController.BossHPProgressBar.value, 3);
         Engine.Run(0.25f);
-        Assert.Equal(0.5f, l.waveController.BossHPProgressBar.value, 3);
+        Assert.Equal(0.96f, l.waveController.BossHPProgressBar.value, 3);
         l.ui.ShootBoom();
         Assert.Equal(3, Data.getBombCount());
 
-        Engine.Run(2f);
+        Engine.Run(1.5f);
+        Assert.True(l.ui.isUsingBomb);
+        Assert.Equal(0.82f, l.waveController.BossHPProgressBar.value, 3);
+        Engine.Run(0.5f);
         Assert.False(l.ui.isUsingBomb);
-        Assert.False(boss.gameObject.activeSelf);
-        Assert.Empty(l.gameDataManager.EnemyList);
+        Assert.Equal(0.8f, l.waveController.BossHPProgressBar.value, 3);
+        Engine.Run(1f);
+        Assert.Equal(0.8f, l.waveController.BossHPProgressBar.value, 3);
+        Assert.Equal(new[] { boss }, l.gameDataManager.EnemyList);
         Assert.False(shake.isShaking);
         Assert.Equal(cameraHome, Camera.main.transform.position);
 
@@ -425,10 +431,10 @@ public class PlayerSideTests
         Assert.InRange(small.Count(d => d.Length == 1), 1, 11);
 
         Killable boss = Enemy(l, "boss1", 0f, 5f);
-        var hits = new (int damage, int ammo)[] { (19, 0), (2, 1), (30, 1), (10, 1) };
+        var hits = new (int damage, int ammo)[] { (249, 0), (2, 1), (250, 1), (250, 1) };
         foreach (var (damage, ammo) in hits)
             Assert.Equal(ammo, Drops(() => boss.TakeDamage(damage)).Count(t => t == "BulletSupply"));
-        Assert.Equal(new[] { "Gem", "Gem", "Gem" }, Drops(() => boss.TakeDamage(19)));
+        Assert.Equal(new[] { "Gem", "Gem", "Gem" }, Drops(() => boss.TakeDamage(249)));
     }
 
     [Fact]
