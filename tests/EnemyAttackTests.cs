@@ -134,10 +134,10 @@ public class EnemyAttackTests
     public void TurretAimsAtThePlaneAndFiresOnlyWhileOnScreen()
     {
         Scenes.Level level = Quiet();
-        Transform enemy = Spawn(level, "smallplane2", -2f, 3f), turret = enemy.Find("Turret");
+        Transform enemy = Spawn(level, "smallplane2", -2f, 3f), turret = enemy.GetComponentInChildren<LookUPTest>().transform;
         Engine.Tick();
         Engine.Tick();
-        Assert.InRange(Mathf.DeltaAngle(turret.eulerAngles.y, AngleTo(turret.position, Player(level).position)), -1f, 1f);
+        Assert.InRange(Mathf.DeltaAngle(turret.rotation.eulerAngles.y, AngleTo(turret.position, Player(level).position)), -1f, 1f);
         Assert.Equal(5, Bullets(enemy, 1f).Length);
         enemy.position = new Vector3(-2f, 0f, 12f);
         Engine.Run(3f);
@@ -153,10 +153,10 @@ public class EnemyAttackTests
         Scenes.Level level = World.StartLevel();
         Transform tower = level.tower.transform, player = Player(level);
         Engine.Run(0.1f);
-        Assert.InRange(Mathf.DeltaAngle(tower.eulerAngles.y, AngleTo(tower.position, player.position)), -1f, 1f);
+        Assert.InRange(Mathf.DeltaAngle(tower.rotation.eulerAngles.y, AngleTo(tower.position, player.position)), -1f, 1f);
         player.position = new Vector3(3f, 0f, -4f);
         Engine.Run(0.1f);
-        Assert.InRange(Mathf.DeltaAngle(tower.eulerAngles.y, 180f), -1f, 1f);
+        Assert.InRange(Mathf.DeltaAngle(tower.rotation.eulerAngles.y, 180f), -1f, 1f);
         Assert.Contains(level.tower, level.gameDataManager.EnemyList);
         int score = GameDataSingleton.Instance.getTotalScore();
         level.tower.TakeDamage(9);
@@ -165,7 +165,7 @@ public class EnemyAttackTests
         Assert.False(tower.gameObject.activeSelf);
         Assert.DoesNotContain(level.tower, level.gameDataManager.EnemyList);
         Assert.Equal(score + 500, GameDataSingleton.Instance.getTotalScore());
-        Assert.Contains(GameObject.FindGameObjectsWithTag("Explosion"), e => e.name == "Explosion(Clone)" && e.transform.position == tower.position);
+        Assert.Contains(GameObject.FindGameObjectsWithTag("Explosion"), e => e.name == "Explosion(Clone)" && e.transform.position.Equals(tower.position));
     }
 
     [Fact]
@@ -239,7 +239,7 @@ public class EnemyAttackTests
         Assert.True(Engine.RunUntil(() => level.ui.SuperBulletButton.activeSelf, 2f));
         level.ui.shotSuperBullet();
         LightningBullet lightning = Player(level).GetComponentInChildren<LightningBullet>();
-        AudioSource sound = SoundManager.instance.GetComponents<AudioSource>().First(s => s.clip == lightning.bulletefx);
+        AudioSource sound = SoundManager.instance.GetComponentsInChildren<AudioSource>().First(s => s.clip == lightning.bulletefx);
         Assert.True(sound.isPlaying);
         Assert.True(Engine.RunUntil(() => !front.gameObject.activeSelf, 0.3f));
         Assert.True(behind.gameObject.activeSelf);
@@ -282,7 +282,7 @@ public class EnemyAttackTests
         Transform enemy = Spawn(level, "smallplane1", -2f, 3f);
         Engine.Tick();
         enemy.GetComponent<Killable>().TakeDamage(3);
-        GameObject explosion = GameObject.FindGameObjectsWithTag("Explosion").Single(e => e.transform.position == enemy.position);
+        GameObject explosion = GameObject.FindGameObjectsWithTag("Explosion").Single(e => e.transform.position.Equals(enemy.position));
         Engine.Tick();
         explosion.GetComponentInChildren<EffectDespawn>().DespawnEffect();
         Assert.False(explosion.activeSelf);

@@ -322,7 +322,6 @@ namespace UnityEngine
             float dt = Time.fixedDeltaTime;
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
-            Time.unscaledTime += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
 
@@ -389,7 +388,7 @@ namespace UnityEngine
             deferDepth = 0;
             activeScene = "";
             pendingScene = null;
-            Time.time = Time.unscaledTime = Time.deltaTime = 0f;
+            Time.time = Time.deltaTime = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Physics.ResetAll();
@@ -422,7 +421,6 @@ namespace UnityEngine
             go.transform.SetParent(parent, false);
             go.transform.localPosition = src.transform.localPosition;
             go.transform.localRotation = src.transform.localRotation;
-            go.transform.localScale = src.transform.localScale;
             map[src] = go;
             map[src.transform] = go.transform;
             foreach (Component c in src.components)

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public Rect rect = new Rect(0, 0, 1, 1);
 
@@ -46,7 +45,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public bool isVisible { get; private set; }
 
         internal static void UpdateVisibility()
@@ -54,7 +52,7 @@ namespace UnityEngine
             Camera cam = Camera.main;
             foreach (Renderer r in Engine.renderers.ToArray())
             {
-                bool visible = !r.destroyed && r.enabled && r.gameObject.activeInHierarchy && cam != null && cam.Sees(r.transform.position);
+                bool visible = !r.destroyed && r.gameObject.activeInHierarchy && cam != null && cam.Sees(r.transform.position);
                 if (visible == r.isVisible) continue;
                 r.isVisible = visible;
                 Engine.Send(r.gameObject, visible ? "OnBecameVisible" : "OnBecameInvisible");

@@ -9,11 +9,9 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger = true;
-        public Vector3 center;
 
         internal bool Live => !destroyed && enabled && gameObject.activeInHierarchy;
-        internal Vector3 Center => transform.position + center;
+        internal Vector3 Center => transform.position;
         /// <summary>Half extents on x and z; a sphere reports its radius on both.</summary>
         internal virtual Vector3 HalfExtents => Vector3.zero;
     }
@@ -33,7 +31,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
     }
@@ -125,7 +122,7 @@ namespace UnityEngine
                 if (t >= 0f && t <= maxDistance && t < best)
                 {
                     best = t;
-                    hitInfo = new RaycastHit { point = origin + d * t, distance = t, collider = c };
+                    hitInfo = new RaycastHit { point = origin + d * t, collider = c };
                 }
             }
             return best < float.MaxValue;
