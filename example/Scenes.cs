@@ -58,9 +58,9 @@ public static class Scenes
         for (int a = 0; a < 32; a++)
             for (int b = a; b < 32; b++)
                 Physics.IgnoreLayerCollision(a, b, !meet.Contains((a, b)));
-        Localization.Set("English", new Dictionary<string, string> { { "Start", "Start" } });
-        Localization.Set("Chinese", new Dictionary<string, string> { { "Start", "开始" } });
-        Localization.Set("Japanese", new Dictionary<string, string> { { "Start", "スタート" } });
+        Localization.Set("English");
+        Localization.Set("Chinese");
+        Localization.Set("Japanese");
         Engine.SceneBuilder = Build;
     }
 

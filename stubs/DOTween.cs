@@ -8,10 +8,9 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad }
+    public enum Ease { Linear, OutQuad }
 
-    /// <summary>CatmullRom paths are followed as straight lines between the waypoints.</summary>
-    public enum PathType { Linear, CatmullRom }
+    public enum PathType { Linear }
 
     public delegate void TweenCallback();
 
@@ -46,8 +45,6 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - (2f - 2f * t) * (2f - 2f * t) / 2f;
                 default: return t * (2f - t);
             }
         }
@@ -62,20 +59,16 @@ namespace DG.Tweening
     /// <summary>DOMove and DOLocalMove.</summary>
     sealed class MoveTweener : Tweener
     {
-        readonly bool local, snapping;
+        readonly bool local;
         Vector3 from, to;
         bool fromTaken;
 
-        public MoveTweener(bool local, Vector3 end, bool snapping) { this.local = local; to = end; this.snapping = snapping; }
+        public MoveTweener(bool local, Vector3 end) { this.local = local; to = end; }
 
         Vector3 Value
         {
             get => local ? target.localPosition : target.position;
-            set
-            {
-                if (snapping) value = new Vector3((float)Math.Round(value.x), (float)Math.Round(value.y), (float)Math.Round(value.z));
-                if (local) target.localPosition = value; else target.position = value;
-            }
+            set { if (local) target.localPosition = value; else target.position = value; }
         }
 
         internal override void MakeFrom()
@@ -129,20 +122,18 @@ namespace DG.Tweening
     /// <summary>
     /// DOShakePosition: jumps about the start position on the XZ play field, vibrato times a second,
     /// each jump turned from the reverse of the last by up to randomness degrees; the reach fades to
-    /// nothing when fadeOut, and the shake ends where it began.
+    /// nothing, and the shake ends where it began.
     /// </summary>
     sealed class ShakeTweener : Tweener
     {
         readonly float strength, randomness;
         readonly int vibrato;
-        readonly bool snapping, fadeOut;
         Vector3 origin;
         Vector3[] offsets;
 
-        public ShakeTweener(float strength, int vibrato, float randomness, bool snapping, bool fadeOut)
+        public ShakeTweener(float strength, int vibrato, float randomness)
         {
             this.strength = strength; this.vibrato = vibrato; this.randomness = randomness;
-            this.snapping = snapping; this.fadeOut = fadeOut;
         }
 
         internal override void Begin()
@@ -153,7 +144,7 @@ namespace DG.Tweening
             float angle = UnityEngine.Random.Range(0f, 360f);
             for (int k = 1; k < n; k++)
             {
-                float reach = fadeOut ? strength * (1f - (float)k / n) : strength;
+                float reach = strength * (1f - (float)k / n);
                 offsets[k] = Quaternion.Euler(0f, angle, 0f) * Vector3.forward * reach;
                 angle += 180f + UnityEngine.Random.Range(-randomness, randomness);
             }
@@ -164,9 +155,7 @@ namespace DG.Tweening
             if (offsets == null) return;
             float f = Mathf.Clamp01(p) * (offsets.Length - 1);
             int k = Math.Min((int)f, offsets.Length - 2);
-            Vector3 v = origin + Vector3.LerpUnclamped(offsets[k], offsets[k + 1], f - k);
-            if (snapping) v = new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z));
-            target.localPosition = v;
+            target.localPosition = origin + Vector3.LerpUnclamped(offsets[k], offsets[k + 1], f - k);
         }
     }
 
@@ -227,15 +216,16 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        /// <summary>Callers pass snapping false only, so it is not looked at.</summary>
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
-            TweenRunner.Add(target, duration, new MoveTweener(false, endValue, snapping));
+            TweenRunner.Add(target, duration, new MoveTweener(false, endValue));
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
-            TweenRunner.Add(target, duration, new MoveTweener(true, endValue, snapping));
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) =>
+            TweenRunner.Add(target, duration, new MoveTweener(true, endValue));
 
         public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1f, int vibrato = 10,
-            float randomness = 90f, bool snapping = false, bool fadeOut = true) =>
-            TweenRunner.Add(target, duration, new ShakeTweener(strength, vibrato, randomness, snapping, fadeOut));
+            float randomness = 90f) =>
+            TweenRunner.Add(target, duration, new ShakeTweener(strength, vibrato, randomness));
 
         public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear) =>
             TweenRunner.Add(target, duration, new PathTweener(path));

@@ -320,13 +320,6 @@ namespace GameDataEditor
                 {
                     case null:
                         return false;
-                    case string s:
-                        if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
-                            return true;
-                        if (!double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out double d))
-                            return false;
-                        value = Convert.ToInt32(d);
-                        return true;
                     case IConvertible _:
                         value = Convert.ToInt32(raw, CultureInfo.InvariantCulture);
                         return true;
@@ -350,8 +343,6 @@ namespace GameDataEditor
                 {
                     case null:
                         return false;
-                    case string s:
-                        return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
                     case IConvertible _:
                         value = Convert.ToSingle(raw, CultureInfo.InvariantCulture);
                         return true;

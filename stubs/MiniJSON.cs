@@ -1,9 +1,7 @@
 // Stand-in for the MiniJSON reader and writer that ships with the Game Data Editor runtime
 // (GameDataEditor.MiniJSON.Json). System.Text.Json does the work.
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -75,9 +73,8 @@ namespace GameDataEditor.MiniJSON
         }
 
         /// <summary>
-        /// Writes dictionaries (keys as strings), lists and other enumerables, strings, chars,
-        /// bools, numbers and null as compact JSON. A non-finite number becomes null; any other
-        /// object is written as the string of its ToString().
+        /// Writes lists and other enumerables, strings, ints and null (what GDEDataManager saves)
+        /// as compact JSON.
         /// </summary>
         public static string Serialize(object obj)
         {
@@ -101,44 +98,14 @@ namespace GameDataEditor.MiniJSON
                 case string s:
                     writer.WriteStringValue(s);
                     break;
-                case char c:
-                    writer.WriteStringValue(c.ToString());
-                    break;
-                case bool b:
-                    writer.WriteBooleanValue(b);
-                    break;
-                case sbyte or byte or short or ushort or int or long:
-                    writer.WriteNumberValue(Convert.ToInt64(value, CultureInfo.InvariantCulture));
-                    break;
-                case uint or ulong:
-                    writer.WriteNumberValue(Convert.ToUInt64(value, CultureInfo.InvariantCulture));
-                    break;
-                case float f:
-                    if (float.IsFinite(f)) writer.WriteNumberValue(f); else writer.WriteNullValue();
-                    break;
-                case double d:
-                    if (double.IsFinite(d)) writer.WriteNumberValue(d); else writer.WriteNullValue();
-                    break;
-                case decimal m:
-                    writer.WriteNumberValue(m);
-                    break;
-                case IDictionary dictionary:
-                    writer.WriteStartObject();
-                    foreach (DictionaryEntry entry in dictionary)
-                    {
-                        writer.WritePropertyName(Convert.ToString(entry.Key, CultureInfo.InvariantCulture));
-                        Write(writer, entry.Value);
-                    }
-                    writer.WriteEndObject();
+                case int i:
+                    writer.WriteNumberValue(i);
                     break;
                 case IEnumerable sequence:
                     writer.WriteStartArray();
                     foreach (object item in sequence)
                         Write(writer, item);
                     writer.WriteEndArray();
-                    break;
-                default:
-                    writer.WriteStringValue(Convert.ToString(value, CultureInfo.InvariantCulture));
                     break;
             }
         }

@@ -80,20 +80,18 @@ public class EventDelegate
     }
 }
 
-/// <summary>Words by language. The chosen language is kept in PlayerPrefs "Language".</summary>
+/// <summary>The known languages. The chosen language is kept in PlayerPrefs "Language".</summary>
 public static class Localization
 {
     static readonly List<string> languages = new List<string>();
-    static readonly Dictionary<string, Dictionary<string, string>> dictionaries = new Dictionary<string, Dictionary<string, string>>();
 
     /// <summary>The languages added through Set, in the order they were added.</summary>
     public static string[] knownLanguages => languages.ToArray();
 
-    /// <summary>Adds a language, or replaces its words.</summary>
-    public static void Set(string language, Dictionary<string, string> words)
+    /// <summary>Adds a language, once.</summary>
+    public static void Set(string language)
     {
         if (!languages.Contains(language)) languages.Add(language);
-        dictionaries[language] = new Dictionary<string, string>(words ?? new Dictionary<string, string>());
     }
 
     /// <summary>The remembered language if it is known, else the first known one (null when none is).</summary>
@@ -114,14 +112,6 @@ public static class Localization
             }
             PlayerPrefs.SetString("Language", value);
         }
-    }
-
-    /// <summary>The word for key in the current language, or the key itself.</summary>
-    public static string Get(string key)
-    {
-        string lang = language;
-        if (key != null && lang != null && dictionaries[lang].TryGetValue(key, out string word)) return word;
-        return key;
     }
 }
 

@@ -39,7 +39,7 @@ namespace UnityEngine.Advertisements
     }
 }
 
-public enum GADBannerSize { BANNER, SMART_BANNER }
+public enum GADBannerSize { SMART_BANNER }
 
 public static class GoogleMobileAd
 {
@@ -51,15 +51,14 @@ public static class GoogleMobileAd
 
     static GoogleMobileAd()
     {
-        Engine.frameHooks.Add(LoadBanners);
         Engine.resetHooks.Add(() => { banners.Clear(); nextId = 1; });
     }
 
-    /// <summary>A new banner; it loads on the next frame (OnLoadedAction, then Show when ShowOnLoad).</summary>
+    /// <summary>A new banner, numbered from 1; it never loads, so it shows only when told to.</summary>
     public static GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
     {
-        var banner = new GoogleMobileAdBanner(nextId++);
-        banners[banner.id] = banner;
+        var banner = new GoogleMobileAdBanner();
+        banners[nextId++] = banner;
         return banner;
     }
 
@@ -69,32 +68,18 @@ public static class GoogleMobileAd
     public static void LoadInterstitialAd() { }
     public static bool IsInterstitialReady => false;
     public static void ShowInterstitialAd() { }
-
-    static void LoadBanners()
-    {
-        foreach (GoogleMobileAdBanner b in new List<GoogleMobileAdBanner>(banners.Values))
-            if (!b.IsLoaded) b.Load();
-    }
 }
 
 public class GoogleMobileAdBanner
 {
-    public readonly int id;
     public bool ShowOnLoad = true;
-    public event Action<GoogleMobileAdBanner> OnLoadedAction;
+    /// <summary>Raised when the banner loads; as none ever loads, never here.</summary>
+    public event Action<GoogleMobileAdBanner> OnLoadedAction { add { } remove { } }
 
-    internal bool IsLoaded { get; private set; }
     /// <summary>True after Show until Hide.</summary>
     public bool IsOnScreen { get; private set; }
 
-    internal GoogleMobileAdBanner(int id) { this.id = id; }
-
-    internal void Load()
-    {
-        IsLoaded = true;
-        OnLoadedAction?.Invoke(this);
-        if (ShowOnLoad) Show();
-    }
+    internal GoogleMobileAdBanner() { }
 
     public void Show() => IsOnScreen = true;
     public void Hide() => IsOnScreen = false;

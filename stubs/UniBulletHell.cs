@@ -11,7 +11,7 @@ using UnityEngine;
 public static class UbhUtil
 {
     /// <summary>The plane bullets move in.</summary>
-    public enum AXIS { X_AND_Y, X_AND_Z }
+    public enum AXIS { X_AND_Z }
 
     /// <summary>Waits the given seconds of scaled game time, a frame at a time.</summary>
     public static IEnumerator WaitForSeconds(float seconds)
@@ -33,8 +33,7 @@ public static class UbhUtil
     {
         if (from == null || to == null) return 0f;
         Vector3 d = to.position - from.position;
-        float ahead = axis == AXIS.X_AND_Z ? d.z : d.y;
-        return Mathf.Repeat(Mathf.Atan2(d.x, ahead) * Mathf.Rad2Deg, 360f);
+        return Mathf.Repeat(Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, 360f);
     }
 
     /// <summary>The active object with that tag, or null.</summary>
@@ -46,7 +45,7 @@ public static class UbhUtil
     }
 }
 
-/// <summary>Runs its list of shots in order, each followed by its delay, looping while _Loop.</summary>
+/// <summary>Runs its list of shots in order, each followed by its delay, over and over.</summary>
 public class UbhShotCtrl : MonoBehaviour
 {
     [Serializable]
@@ -57,7 +56,6 @@ public class UbhShotCtrl : MonoBehaviour
     }
 
     public UbhUtil.AXIS _AxisMove = UbhUtil.AXIS.X_AND_Z;
-    public bool _Loop = true;
     public List<ShotInfo> _ShotList = new List<ShotInfo>();
 
     Coroutine routine;
@@ -77,7 +75,7 @@ public class UbhShotCtrl : MonoBehaviour
 
     IEnumerator ShotRoutine()
     {
-        do
+        while (true)
         {
             bool waited = false;
             foreach (ShotInfo info in _ShotList.ToArray())
@@ -91,8 +89,7 @@ public class UbhShotCtrl : MonoBehaviour
                 }
             }
             if (!waited) yield return null;
-        } while (_Loop);
-        routine = null;
+        }
     }
 }
 
@@ -138,8 +135,7 @@ public abstract class UbhBaseShot : MonoBehaviour
     protected void ShotBullet(UbhBullet bullet, float speed, float angle, bool homing = false, Transform homingTarget = null, float homingAngleSpeed = 0f)
     {
         if (bullet == null) return;
-        UbhShotCtrl ctrl = ShotCtrl;
-        bullet.Shot(speed, angle, homing, homingTarget, homingAngleSpeed, ctrl != null ? ctrl._AxisMove : UbhUtil.AXIS.X_AND_Z);
+        bullet.Shot(speed, angle, homing, homingTarget, homingAngleSpeed);
     }
 
     /// <summary>A bullet parented under this shot moves to the scene root, keeping its place.</summary>
@@ -161,16 +157,12 @@ public abstract class UbhBaseShot : MonoBehaviour
 /// </summary>
 public class UbhBullet : MonoBehaviour
 {
-    public float speed { get; private set; }
-    public float angle { get; private set; }
-    public bool homing { get; private set; }
-    public Transform homingTarget { get; private set; }
-    public float homingAngleSpeed { get; private set; }
-    public UbhUtil.AXIS axisMove { get; private set; } = UbhUtil.AXIS.X_AND_Z;
-    public bool isShooting { get; private set; }
+    float speed, angle, homingAngleSpeed;
+    bool homing, isShooting;
+    Transform homingTarget;
 
     /// <summary>Starts the bullet, facing its angle. A bullet back in the pool is not started.</summary>
-    public void Shot(float speed, float angle, bool homing, Transform homingTarget, float homingAngleSpeed, UbhUtil.AXIS axisMove)
+    public void Shot(float speed, float angle, bool homing, Transform homingTarget, float homingAngleSpeed)
     {
         if (!gameObject.activeInHierarchy) return;
         this.speed = speed;
@@ -178,9 +170,8 @@ public class UbhBullet : MonoBehaviour
         this.homing = homing;
         this.homingTarget = homingTarget;
         this.homingAngleSpeed = homingAngleSpeed;
-        this.axisMove = axisMove;
         isShooting = true;
-        transform.rotation = Facing(angle, axisMove);
+        transform.rotation = Facing(angle);
     }
 
     void Update()
@@ -188,12 +179,12 @@ public class UbhBullet : MonoBehaviour
         if (!isShooting) return;
         if (homing && homingTarget != null && homingTarget.gameObject.activeInHierarchy)
         {
-            float want = UbhUtil.GetAngleFromTwoPosition(transform, homingTarget, axisMove);
+            float want = UbhUtil.GetAngleFromTwoPosition(transform, homingTarget, UbhUtil.AXIS.X_AND_Z);
             float maxTurn = homingAngleSpeed * Time.deltaTime;
             angle = Mathf.Repeat(angle + Mathf.Clamp(Mathf.DeltaAngle(angle, want), -maxTurn, maxTurn), 360f);
-            transform.rotation = Facing(angle, axisMove);
+            transform.rotation = Facing(angle);
         }
-        transform.position += Direction(angle, axisMove) * (speed * Time.deltaTime);
+        transform.position += Direction(angle) * (speed * Time.deltaTime);
     }
 
     void OnDespawned() => Stop();
@@ -207,12 +198,11 @@ public class UbhBullet : MonoBehaviour
         homingTarget = null;
     }
 
-    static Vector3 Direction(float angle, UbhUtil.AXIS axis)
+    static Vector3 Direction(float angle)
     {
         float rad = angle * Mathf.Deg2Rad;
-        return axis == UbhUtil.AXIS.X_AND_Z ? new Vector3(Mathf.Sin(rad), 0f, Mathf.Cos(rad)) : new Vector3(Mathf.Sin(rad), Mathf.Cos(rad), 0f);
+        return new Vector3(Mathf.Sin(rad), 0f, Mathf.Cos(rad));
     }
 
-    static Quaternion Facing(float angle, UbhUtil.AXIS axis) =>
-        axis == UbhUtil.AXIS.X_AND_Z ? Quaternion.Euler(0f, angle, 0f) : Quaternion.Euler(0f, 0f, -angle);
+    static Quaternion Facing(float angle) => Quaternion.Euler(0f, angle, 0f);
 }

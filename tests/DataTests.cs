@@ -33,7 +33,6 @@ public class DataTests
 
         popup.value = "Japanese";
         Assert.Equal("Japanese", Localization.language);
-        Assert.Equal("スタート", Localization.Get("Start"));
     }
 
     [Fact]

@@ -50,7 +50,7 @@ public class EnemyAttackTests
     {
         GameObject[] bullets = Bullets(shooter, 6f);
         Assert.NotEmpty(bullets);
-        Assert.All(bullets, b => Assert.InRange(Mathf.DeltaAngle(b.GetComponent<UbhBullet>().angle, AngleTo(b.transform.position, player.position)), -4f, 4f));
+        Assert.All(bullets, b => Assert.InRange(Mathf.DeltaAngle(b.transform.rotation.eulerAngles.y, AngleTo(b.transform.position, player.position)), -4f, 4f));
     }
 
     [Fact]
