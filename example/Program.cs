@@ -238,15 +238,19 @@ public class Player
             {
                 lastTimeDown = ui.timedownLabel.text;
                 Say($"counting down: {lastTimeDown}");
-                if (lastTimeDown == "7" && ++continues == 1)
+                if (lastTimeDown == "7")
                 {
-                    Say("pressing continue with one life");
-                    ui.ClickYesContinueButOne();
-                }
-                else if (lastTimeDown == "7")
-                {
-                    Say("pressing no continue");
-                    ui.NoContinue();
+                    continues++;
+                    if (continues == 1)
+                    {
+                        Say("pressing continue with one life");
+                        ui.ClickYesContinueButOne();
+                    }
+                    else
+                    {
+                        Say("pressing no continue");
+                        ui.NoContinue();
+                    }
                 }
             }
         }
