@@ -232,7 +232,7 @@ public static class Scenes
         level.waveController.gameUIController = level.ui;
         level.waveController.BossHPProgressBar = Add<UIProgressBar>(bar);
 
-        // the map with a tower and its turret and the laser on the tower's line, and the magnet
+        // the map with a tower, its turret and the base that turns with it, the laser on the tower's line, and the magnet
         level.map = Add<MapScroller>(Make("Map"));
         level.map.mapLength = 30f;
         GameObject tower = At(Make("Tower1", level.map.transform, true, "Enemy", EnemyLayer), 3f, 5f);
@@ -243,8 +243,9 @@ public static class Scenes
         level.tower = Add<Killable>(tower);
         level.tower.Ed = towerDef;
         level.tower.ExplosionPrefab = level.explosion.gameObject;
+        level.tower.matchingTags = new List<string> { "PlayerBullet" };
         GameObject turret = Turret(tower.transform, level.enemyBullet, enemyBullet2, 1, true);
-        Add<ChangeTowerRotate>(tower).Turret = turret.transform;
+        Add<ChangeTowerRotate>(Make("TowerBase", tower.transform)).Turret = turret.transform;
         GameObject arcs = Make("LaserArcs");
         GameObject laserObject = At(Make("LaserTower", level.map.transform), -4f, 5f);
         level.laser = Add<LaserTower>(laserObject);
@@ -447,6 +448,7 @@ public static class Scenes
         Killable k = Add<Killable>(e);
         k.Ed = ed;
         k.ExplosionPrefab = level.explosion.gameObject;
+        k.matchingTags = new List<string> { "PlayerBullet" };
         k.GemSupplyPrefab = new[] { level.supplies["Gem1"].transform, level.supplies["Gem2"].transform, level.supplies["Gem3"].transform };
         Transform bulletSupply = level.supplies["BulletSupply"].transform, lifeSupply = level.supplies["LifeSupply"].transform;
         k.BulletSupplyPrefab = new[] { bulletSupply, bulletSupply, bulletSupply };

@@ -14,8 +14,7 @@ public class ChangeTowerRotate : MonoBehaviour {
 	void Update () {
 
 	    temp.y = Turret.localEulerAngles.y;
-        // Rotate adds the turret's angle every frame rather than copying it. A turret at 30
-        // degrees turns this by 30 each frame.
-        _trans.Rotate(temp);
+        // Copies the turret's angle: a turret at 30 degrees leaves this at 30.
+        _trans.localEulerAngles = temp;
 	}
 }

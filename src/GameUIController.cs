@@ -80,6 +80,7 @@ public class GameUIController : MonoBehaviour {
 	private bool isFilling;
 	private bool isNow;
 	private Coroutine continueCountDownRoutine;
+	private Coroutine superBulletRoutine;
 
 	/// <summary>
 	/// Waits are built here rather than at field init so inspector values of showItemtime and
@@ -259,15 +260,8 @@ public class GameUIController : MonoBehaviour {
 		if (null != banner2) {
 			banner2.Show();
 		}
-		// Scene names must parse as level numbers; level 8 is the last, so finishing it records a
-		// high-score entry.
-		if (int.Parse(SceneManager.GetActiveScene().name) == 8) {
-			HightScore hs = new HightScore();	
-			hs.score = Singleton<GameDataSingleton>.Instance.getTotalScore();
-			hs.leveltolevel = Singleton<GameDataSingleton>.Instance.getIntoLevelNum() + "-" + 8;
-			hs.date = DateTime.Today.Year + "."  + DateTime.Today.Month + "." + DateTime.Today.Day;
-			Singleton<GameDataSingleton>.Instance.setHighScoreByDifficult (Singleton<GameDataSingleton>.Instance.getCurrentDifficult(),hs);
-		}
+		// Scene names must parse as level numbers. Level 8's high score is recorded by GotoNextScene,
+		// after the tally.
 		// Unlocks the next level for the current difficulty, e.g. finishing scene 3 stores 4.
 		Singleton<GameDataSingleton>.Instance.setLevelData (Singleton<GameDataSingleton>.Instance.getCurrentDifficult (), int.Parse(SceneManager.GetActiveScene().name) + 1);
 
@@ -587,7 +581,7 @@ public class GameUIController : MonoBehaviour {
 	}
 
 	public void startSuperBullet(){
-		StartCoroutine (startSuperBulletTiming ());
+		superBulletRoutine = StartCoroutine (startSuperBulletTiming ());
 	}
 
 	IEnumerator startSuperBulletTiming(){
@@ -612,7 +606,9 @@ public class GameUIController : MonoBehaviour {
 
 
 	public void resetSuperBulletTiming(){
-		StopCoroutine (startSuperBulletTiming ());
+		if (null != superBulletRoutine) {
+			StopCoroutine (superBulletRoutine);
+		}
 		isFilling = false;
 		SuperBulletProgress.fillAmount = 0f;
 		SuperBulletButton.SetActive (false);

@@ -82,8 +82,8 @@ public class Killable : MonoBehaviour {
 			gameDataManager.EnemyList.Remove(this);
 	}
 	/// <summary>
-	/// Runs each time the pool hands this instance out. HP and the boss bullet-drop counter must be
-	/// reset here because pooled instances keep old values.
+	/// Runs each time the pool hands this instance out. HP and the boss bullet-drop and phase counters
+	/// must be reset here because pooled instances keep old values.
 	/// </summary>
 	void OnSpawned()
    {
@@ -94,6 +94,7 @@ public class Killable : MonoBehaviour {
 		    // fillLife keeps the full boss HP as the denominator for the health bar and the drop
 		    // thresholds.
 		    fillLife = Ed.getTotalBossHP();
+		    bossCurrentHPStatus = 0;
 		}
 		else
 		    currentHP = Ed.getEnemyHp();
@@ -107,15 +108,15 @@ public class Killable : MonoBehaviour {
 	void OnDespawned()
 	{
 
-		// Kill tweens and then rewind the transform, so a reused instance does not resume an old
+		// Rewind the transform and then kill tweens, so a reused instance does not resume an old
 		// movement path or a boss shake.
-		transform.DOKill(false);
 		transform.DORewind(true);
+		transform.DOKill(false);
 	
-		// Instances without a spawner leave here without being removed from EnemyList.
+		gameDataManager.EnemyList.Remove(this);
+		// Instances without a spawner have no wave to report to.
 		if(Ed.SourceSpawner==null)
 			return;
-		gameDataManager.EnemyList.Remove(this);
 		
 		Ed.SourceSpawner.RemoveSpawnedMember(Trans);
 		Ed.SourceSpawner = null;
@@ -479,10 +480,12 @@ private int bossCurrentHPStatus = 0;
 	private bool IsValidHit(Collider other) {
 		
 		// check target settings
+		bool isTarget = false;
 		for(int i=0; i < matchingTags.Count; i++) {
-			// A matching tag is accepted at once, before the cooldown check below.
-			if(other.CompareTag(matchingTags[i])) return true;
+			// Only a matching tag goes on to the cooldown check below.
+			if(other.CompareTag(matchingTags[i])) isTarget = true;
 		}
+		if(!isTarget) return false;
 				
 		// check retrigger cooldown settings (player can be hit multiple times over time, but not instantly)
 		// use frame-based to instantly or do a little cooldown or use time-based to do a cooldown at all
@@ -496,7 +499,7 @@ private int bossCurrentHPStatus = 0;
 		        break;
 		        
 		    default:
-		        // An unknown cooldown mode rejects every hit from a non-matching tag.
+		        // An unknown cooldown mode rejects every hit.
 		        return false;
 		}
 		

@@ -98,7 +98,7 @@ public class LaserTower : MonoBehaviour
 		if(currentArc == null)
 		{
 			// Reuses an arc already under globalSpaceTransform rather than creating another.
-			if(globalSpaceTransform.GetComponentInChildren<ArcReactor_Arc>() == null)
+			if(globalSpaceTransform == null || globalSpaceTransform.GetComponentInChildren<ArcReactor_Arc>() == null)
 			{
 				GameObject arc = (GameObject) Instantiate(arcPrefab);
 				currentArc = arc.GetComponent<ArcReactor_Arc>();

@@ -99,7 +99,7 @@ public class LightningBullet : MonoBehaviour
 	{
 		if(currentArc == null)
 		{
-			if(globalSpaceTransform.GetComponentInChildren<ArcReactor_Arc>() == null)
+			if(globalSpaceTransform == null || globalSpaceTransform.GetComponentInChildren<ArcReactor_Arc>() == null)
 			{
 				GameObject arc = (GameObject) Instantiate(arcPrefab);
 				currentArc = arc.GetComponent<ArcReactor_Arc>();

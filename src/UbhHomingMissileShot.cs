@@ -237,7 +237,7 @@ public class UbhHomingMissileShot : UbhBaseShot
 
             // The target is checked for each bullet. It is looked up again by tag when it is
             // missing or inactive.
-            if ((_TargetTransform == null && _SetTargetFromTag) || !_TargetTransform.gameObject.activeSelf && _SetTargetFromTag)
+            if (_SetTargetFromTag && (_TargetTransform == null || !_TargetTransform.gameObject.activeSelf))
             {
                 _TargetTransform = UbhUtil.GetTransformFromTagName(_TargetTagName);
                 if(_TargetTransform != null)

@@ -126,7 +126,7 @@ public class UbhHomingPathShot : UbhBaseShot
             // position, and travels back to its fire point over _MissleDispersion seconds.
             bullet.transform.DOLocalMove(_Trans.position, _MissleDispersion).SetEase(Ease.Linear).From();
 
-            if ((_TargetTransform == null && _SetTargetFromTag) || !_TargetTransform.gameObject.activeSelf && _SetTargetFromTag)
+            if (_SetTargetFromTag && (_TargetTransform == null || !_TargetTransform.gameObject.activeSelf))
             {
                 _TargetTransform = UbhUtil.GetTransformFromTagName(_TargetTagName);
             }
@@ -152,6 +152,7 @@ public class UbhHomingPathShot : UbhBaseShot
         for (var i = 0; i < bullets.Count; i++)
         {
             // 弾を発射
+            bullets[i].transform.DOKill();
             ShotBullet(bullets[i], _BulletSpeed, angles[i], true, _TargetTransform, _HomingAngleSpeed);
 
             // 親離れ設定が有り位置補正している場合、弾の親を解除させる

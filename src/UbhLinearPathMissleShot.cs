@@ -139,6 +139,7 @@ public class UbhLinearPathMissleShot : UbhBaseShot
         for (var i = 0; i < bullets.Count; i++)
         {
             // 弾を発射
+            bullets[i].transform.DOKill();
             ShotBullet(bullets[i], _BulletSpeed, _CenterAngle);
 
             // 親離れ設定が有り位置補正している場合、弾の親を解除させる

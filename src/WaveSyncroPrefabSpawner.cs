@@ -81,7 +81,7 @@ public class WaveSyncroPrefabSpawner : MonoBehaviour {
             }
         }
 
-        for(int i = 0; i < spawnPerFrame; i++)
+        for(int i = 0; i < spawnPerFrame && !_waveFinishedSpawning; i++)
         {
             SpawnOne();
             if(_countSpawned >= _currentWaveSize)
@@ -197,13 +197,14 @@ public class WaveSyncroPrefabSpawner : MonoBehaviour {
 
         Transform obj = SpawnWaveItem(_enemy, _placeToSpawn);
 
+        if (obj == null)
+            return null; 
+
         ed = obj.GetComponent<EnemyDefinition>();
         ed.SourceSpawner = this;
         ed.MiddleEnemySupply = queue.supply;
         ed.StartMove(waveController.getPath(_pathIndex));
         
-        if (obj == null)
-            return null; 
 
         _spawnedWaveMembers.Add( obj );
         _countSpawned++;

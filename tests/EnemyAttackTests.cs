@@ -89,6 +89,19 @@ public class EnemyAttackTests
     }
 
     [Fact]
+    public void HomingMissilesWithNoTargetAndNoTagLookupStillFire()
+    {
+        Scenes.Level level = Quiet();
+        Transform enemy = Spawn(level, "smallplane3", -2f, 3f);
+        enemy.GetComponentInChildren<UbhHomingMissileShot>()._SetTargetFromTag = false;
+        Engine.Tick();
+        Engine.Run(0.9f);
+        AssertLayout(enemy, -1.3f, -2.5f, 1.3f, -2.5f);
+        Engine.Run(1.1f);
+        Assert.All(Bullets(enemy, 6f), b => Assert.True(b.transform.position.z > enemy.position.z - 2.4f));
+    }
+
+    [Fact]
     public void HomingPathShotGlidesToItsFirePointsThenHomesOnThePlane()
     {
         Scenes.Level level = Quiet();
@@ -152,11 +165,17 @@ public class EnemyAttackTests
     {
         Scenes.Level level = World.StartLevel();
         Transform tower = level.tower.transform, player = Player(level);
+        Transform towerBase = tower.GetComponentInChildren<ChangeTowerRotate>().transform;
         Engine.Run(0.1f);
-        Assert.InRange(Mathf.DeltaAngle(tower.rotation.eulerAngles.y, AngleTo(tower.position, player.position)), -1f, 1f);
+        Assert.InRange(Mathf.DeltaAngle(towerBase.rotation.eulerAngles.y, AngleTo(tower.position, player.position)), -1f, 1f);
         player.position = new Vector3(3f, 0f, -4f);
         Engine.Run(0.1f);
-        Assert.InRange(Mathf.DeltaAngle(tower.rotation.eulerAngles.y, 180f), -1f, 1f);
+        Assert.InRange(Mathf.DeltaAngle(towerBase.rotation.eulerAngles.y, 180f), -1f, 1f);
+        LookUPTest turret = tower.GetComponentInChildren<LookUPTest>();
+        turret.isLookAt = false;
+        turret.transform.rotation = Quaternion.Euler(0f, 30f, 0f);
+        Engine.Run(0.1f);
+        Assert.InRange(Mathf.DeltaAngle(towerBase.rotation.eulerAngles.y, 30f), -1f, 1f);
         Assert.Contains(level.tower, level.gameDataManager.EnemyList);
         int score = GameDataSingleton.Instance.getTotalScore();
         level.tower.TakeDamage(9);
@@ -200,6 +219,34 @@ public class EnemyAttackTests
         Assert.False(boss.gameObject.activeSelf);
         Assert.Equal(0f, bar.value);
         Assert.Equal(score + 10000, GameDataSingleton.Instance.getTotalScore());
+    }
+
+    [Fact]
+    public void APooledBossComesBackWithFullPhaseHPAndLeavesTheEnemyListWhenDespawned()
+    {
+        Scenes.Level level = Quiet();
+        Transform boss = Spawn(level, "boss1", 2.5f, 4f);
+        Killable killable = boss.GetComponent<Killable>();
+        killable.TakeDamage(240);
+        Pool.Despawn(boss);
+        Assert.DoesNotContain(killable, level.gameDataManager.EnemyList);
+        Assert.Same(boss, Spawn(level, "boss1", 2.5f, 4f));
+        Assert.Single(level.gameDataManager.EnemyList, k => k == killable);
+        killable.TakeDamage(20);
+        Assert.Equal(BossStatus.Status1, boss.GetComponent<EnemyDefinition>().bossStatus);
+    }
+
+    [Fact]
+    public void LaserAndLightningMakeTheirArcWithoutAGlobalSpaceParent()
+    {
+        Scenes.Level level = World.StartLevel(1, PlayerType.PlayerPlane3);
+        LightningBullet lightning = Player(level).GetComponentInChildren<LightningBullet>(true);
+        level.laser.currentArc = null;
+        level.laser.globalSpaceTransform = lightning.globalSpaceTransform = null;
+        lightning.gameObject.SetActive(true);
+        Engine.Tick();
+        Assert.Equal(level.laser.transform.position, level.laser.currentArc.shapePoints[0]);
+        Assert.Equal(lightning.transform.position, lightning.currentArc.shapePoints[0]);
     }
 
     [Fact]

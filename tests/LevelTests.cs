@@ -66,7 +66,7 @@ public class LevelTests
         Assert.Equal("9200", level.ui.CurrentScore.text);
         Assert.Equal(2, GameDataSingleton.Instance.getPlaneSeletorStage());
         Assert.Equal(2, GameDataSingleton.Instance.getDifficultyStage());
-        Assert.Equal(3000, GameDataSingleton.Instance.getTopHightScoreByDifficult(Level_Difficult.Normal));
+        Assert.Equal(0, GameDataSingleton.Instance.getTopHightScoreByDifficult(Level_Difficult.Normal));
 
         level.ui.GotoNextScene();
         Engine.Tick();
@@ -77,6 +77,7 @@ public class LevelTests
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 3f));
         Assert.Equal("9200", Scenes.menu.panels[1].scoreLabel[0].text);
         Assert.Equal("8-8", Scenes.menu.panels[1].levelLabel[0].text);
+        Assert.Equal("0", Scenes.menu.panels[1].scoreLabel[1].text);
     }
 
     [Fact]
@@ -148,6 +149,19 @@ public class LevelTests
     }
 
     [Fact]
+    public void AWaveFasterThanAFrameSpawnsNoMoreThanItsSize()
+    {
+        Scenes.Level level = World.StartLevel(1);
+        level.waveController.StopAllCoroutines();
+        WaveSyncroPrefabSpawner spawner = Spawners(level)[0];
+        spawner.queueinfoList.Add(new LevelQueueInfo { queueID = 50, queueCount = 3, totalTime = 0.01f, PlaneTag = "smallplane1", completePercent = 100 });
+        level.waveController.currentWave = 50;
+        Assert.True(spawner.WaveChange(false));
+        Engine.Tick();
+        Assert.Equal(3, spawner.SpawnedWaveMembers.Count);
+    }
+
+    [Fact]
     public void ARandomQueueShortensItsDelayByThePreviousRandomQueueButNotBelowOneSecond()
     {
         Scenes.Level level = World.StartLevel(1);
@@ -169,7 +183,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void AnEnemyIgnoresHitsDuringItsRetriggerCooldownUnlessTheTagMatches()
+    public void AnEnemyTakesHitsOnlyFromItsMatchingTagsAndNotDuringItsRetriggerCooldown()
     {
         Scenes.Level level = World.StartLevel(1);
         HoldFire(level);
@@ -194,6 +208,9 @@ public class LevelTests
         Collider late = Bullet();
         Engine.Tick();
         Assert.True(Hit(late));
+        enemy.matchingTags.Remove("PlayerBullet");
+        Engine.Run(0.1f);
+        Assert.False(Hit(Bullet()));
         enemy.matchingTags.Add("PlayerBullet");
         Assert.True(Hit(Bullet()));
         Assert.False(enemy.gameObject.activeSelf);

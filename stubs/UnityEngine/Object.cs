@@ -200,7 +200,7 @@ namespace UnityEngine
             get => parentT is null ? localRotation : parentT.rotation * localRotation;
             set => localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
-        public Vector3 localEulerAngles => localRotation.eulerAngles;
+        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
         public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
