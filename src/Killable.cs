@@ -151,12 +151,12 @@ public class Killable : MonoBehaviour {
 	{
 		// The integer Random.Range excludes the upper bound, so this gives 0, 1 or 2 and the else
 		// branch is never reached.
-		int gemgemgem = UnityEngine.Random.Range(0,3);
-		if(gemgemgem ==0 )
+		int gemIndex = UnityEngine.Random.Range(0,3);
+		if(gemIndex ==0 )
 			_poolManager.Spawn(GemSupplyPrefab[0], Trans.position, Quaternion.identity);
-		else if(gemgemgem ==1 )
+		else if(gemIndex ==1 )
 			_poolManager.Spawn(GemSupplyPrefab[1], Trans.position, Quaternion.identity);
-		else if(gemgemgem ==2 )
+		else if(gemIndex ==2 )
 			_poolManager.Spawn(GemSupplyPrefab[2], Trans.position, Quaternion.identity);
 	    else
 		return;
@@ -182,13 +182,10 @@ public class Killable : MonoBehaviour {
 		{
 		   case EnemyType.SMALLENEMY:
 			
-				 int Compute = Random.Range(0,10000);
-			
-
 			      // A remainder of 2 or 3 means small enemies drop a gem about half the time.
-			      int Survival  = Compute %4;
+			      int remainder  = Random.Range(0,10000) %4;
 			
-			         if(Survival==3 || Survival == 2)
+			         if(remainder==3 || remainder == 2)
 				       SpawnGemPrefab();
 			
 		     break;
@@ -292,8 +289,7 @@ public class Killable : MonoBehaviour {
 			   waveController.BossHPProgressBar.gameObject.SetActive(true);
 			   // The float cast avoids integer division. For example, 250 of 1000 HP sets the bar
 			   // to 0.25.
-			   float tempError = (float)newHP / fillLife;
-			   waveController.BossHPProgressBar.value = tempError;
+			   waveController.BossHPProgressBar.value = (float)newHP / fillLife;
 			   // Spreads the ammo drops evenly over boss HP. With fillLife 1000 and
 			   // BossSupplyBullet 3, the drops happen below 750, 500 and 250. Only one drop per
 			   // hit.
@@ -512,16 +508,11 @@ private int bossCurrentHPStatus = 0;
 	/// </summary>
 	/// <returns>Killable script component</returns>
 	private static Killable GetOtherKillable(GameObject other) {
-		Killable k = other.GetComponent<Killable>();
-		if(k!=null){
-				 return k;
-				} 
-		return null;
+		return other.GetComponent<Killable>();
 	}
 	
 	private static BulletDefinition GetBulletInfo(GameObject other){
-		BulletDefinition fi = other.GetComponent<BulletDefinition>();
-		return fi;
+		return other.GetComponent<BulletDefinition>();
 	}
 	
 	/// <summary>
