@@ -336,8 +336,8 @@ public class GameUIController : MonoBehaviour {
 	public void GotoNextScene(){
 		// Scene names are level numbers; even-numbered levels show an interstitial if one is
 		// ready.
-		int isLine = int.Parse (SceneManager.GetActiveScene ().name);
-		if (isLine % 2 == 0) {
+		int levelNum = int.Parse (SceneManager.GetActiveScene ().name);
+		if (levelNum % 2 == 0) {
 			if (GoogleMobileAd.IsInterstitialReady) {
 				GoogleMobileAd.ShowInterstitialAd ();
 			}
@@ -347,8 +347,8 @@ public class GameUIController : MonoBehaviour {
 
 		// Levels below 8 load the next one through the async loader; after level 8 the run ends,
 		// the high score is stored and the loader is sent to the lose flow.
-		if (isLine < 8) {
-			Singleton<GameDataSingleton>.Instance.currentLevel = (isLine + 1).ToString();
+		if (levelNum < 8) {
+			Singleton<GameDataSingleton>.Instance.currentLevel = (levelNum + 1).ToString();
 			Time.timeScale = 1f;
 			SceneManager.LoadScene("AsynclLoadScenes");
 		} else {
@@ -545,8 +545,8 @@ public class GameUIController : MonoBehaviour {
 		Singleton<GameDataSingleton>.Instance.resetPlayerLife ();
 		// The player-killable lookup returns null when no player instance exists, so the respawn
 		// is skipped then.
-		if (null != playerkillables) {
-			playerkillables.ReSpawnPlayer ();
+		if (null != playerKillable) {
+			playerKillable.ReSpawnPlayer ();
 		}
 		// Redraws life icons since the life count was just changed.
 		initPlayerLifeUI ();
@@ -554,8 +554,8 @@ public class GameUIController : MonoBehaviour {
 
 	public void ContinueRespawnPlayerOneLife(){
 		Singleton<GameDataSingleton>.Instance.addPlayerLife ();
-		if (null != playerkillables) {
-			playerkillables.ReSpawnPlayer ();
+		if (null != playerKillable) {
+			playerKillable.ReSpawnPlayer ();
 		}
 		initPlayerLifeUI ();
 	}
@@ -825,7 +825,7 @@ public class GameUIController : MonoBehaviour {
 		}
 	}
 
-	private PlayerKillable playerkillables{
+	private PlayerKillable playerKillable{
 		get{
 			if(null == pk){
 				Transform tmp = gameDataManager.getPlayerInstance();
