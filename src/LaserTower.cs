@@ -25,7 +25,7 @@ public class LaserTower : MonoBehaviour
         _trans = transform;
         // The local right axis is captured once, so rotating the tower later does not turn the
         // beam.
-        upDir = base.transform.TransformDirection(Vector3.right);
+        beamDir = transform.TransformDirection(Vector3.right);
 
         GameObject dataObj = GameObject.FindGameObjectWithTag("GameDataManager");
         if (dataObj != null) { gameDataManager = dataObj.GetComponent<GameDataManager>(); }
@@ -46,14 +46,14 @@ public class LaserTower : MonoBehaviour
 
     private bool isPlaying = false;
     
-    Vector3 upDir;
+    Vector3 beamDir;
     GameDataManager gameDataManager;
     PlayerKillable pk;
 
     private RaycastHit hit;
     void Update()
     {
-        if (Physics.Raycast(gameObject.transform.position, upDir, out hit, 1000, mask.value))
+        if (Physics.Raycast(gameObject.transform.position, beamDir, out hit, 1000, mask.value))
         {
             Debug.DrawLine(gameObject.transform.position, hit.point, Color.red);
             // Damage lands every tenth frame, so its rate follows frame rate. Example: 60 fps with
@@ -100,7 +100,7 @@ public class LaserTower : MonoBehaviour
 			// Reuses an arc already under globalSpaceTransform rather than creating another.
 			if(globalSpaceTransform == null || globalSpaceTransform.GetComponentInChildren<ArcReactor_Arc>() == null)
 			{
-				GameObject arc = (GameObject) Instantiate(arcPrefab);
+				GameObject arc = Instantiate(arcPrefab);
 				currentArc = arc.GetComponent<ArcReactor_Arc>();
 				if(globalSpaceTransform)
 					arc.transform.parent = globalSpaceTransform;

@@ -34,7 +34,7 @@ public class LightningBullet : MonoBehaviour
         attackp = attackPoint;
         Initialize();
         // Forward is captured once in Start, so later rotation does not turn the ray.
-        upDir = base.transform.TransformDirection(Vector3.forward);
+        upDir = transform.TransformDirection(Vector3.forward);
     }
     void OnEnable()
     {
@@ -101,7 +101,7 @@ public class LightningBullet : MonoBehaviour
 		{
 			if(globalSpaceTransform == null || globalSpaceTransform.GetComponentInChildren<ArcReactor_Arc>() == null)
 			{
-				GameObject arc = (GameObject) Instantiate(arcPrefab);
+				GameObject arc = Instantiate(arcPrefab);
 				currentArc = arc.GetComponent<ArcReactor_Arc>();
 
 				if(globalSpaceTransform)
