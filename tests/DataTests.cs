@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 12 to 14: language selection, the viewport camera, and the game data.</summary>
+/// <summary>Language selection, the viewport camera, and the game data.</summary>
 public class DataTests
 {
     static T Load<T>(string key) where T : class, new()

@@ -4,7 +4,7 @@ using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: enemy shot patterns, turrets, towers, the boss's phases, laser, lightning and the pooled bullets.</summary>
+/// <summary>Enemy shot patterns, turrets, towers, the boss's phases, laser, lightning and the pooled bullets.</summary>
 public class EnemyAttackTests
 {
     static SpawnPool Pool => PoolManager.Pools["myPool"];

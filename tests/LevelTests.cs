@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 2 and 3: playing a level from the start, the win and the next level; the wave rules.</summary>
+/// <summary>Playing a level from the start, the win and the next level; the wave rules.</summary>
 public class LevelTests
 {
     static List<WaveSyncroPrefabSpawner> Spawners(Scenes.Level level) =>

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
-/// <summary>Jobs 4 to 8: death and continue, bomb, super weapon, supplies, pause and settings.</summary>
+/// <summary>Death and continue, bomb, super weapon, supplies, pause and settings.</summary>
 public class PlayerSideTests
 {
     static GameDataSingleton Data => GameDataSingleton.Instance;
@@ -67,10 +67,8 @@ public class PlayerSideTests
             .Select(g => g.tag.StartsWith("Gem") ? "Gem" : g.tag).ToArray();
     }
 
-    // ---- one test per job ----
-
     [Fact]
-    public void Job4_AHitCostsALifeThePlaneReturnsAndTheLastCountdownEndsInGameOver()
+    public void AHitCostsALifeThePlaneReturnsAndTheLastCountdownEndsInGameOver()
     {
         Scenes.Level l = Quiet();
         PlayerController pc = Pc(l);
@@ -111,7 +109,7 @@ public class PlayerSideTests
     }
 
     [Fact]
-    public void Job5_ShootBoomSpendsABombAndHurtsEveryListedEnemyForTwoSeconds()
+    public void ShootBoomSpendsABombAndHurtsEveryListedEnemyForTwoSeconds()
     {
         Scenes.Level l = Quiet();
         // The boss is listed first: BombKillable skips the enemy after each one it kills (see report).
@@ -152,7 +150,7 @@ public class PlayerSideTests
     }
 
     [Fact]
-    public void Job6_TheSuperGaugeFillsItsButtonFiresItDrainsAndItRecharges()
+    public void TheSuperGaugeFillsItsButtonFiresItDrainsAndItRecharges()
     {
         Scenes.Level l = Quiet();
         GameUIController ui = l.ui;
@@ -175,7 +173,7 @@ public class PlayerSideTests
     }
 
     [Fact]
-    public void Job7_EachSupplyIsPickedUpAndCounted()
+    public void EachSupplyIsPickedUpAndCounted()
     {
         Scenes.Level l = Quiet();
         foreach (string tag in Scenes.SupplyTags)
@@ -194,7 +192,7 @@ public class PlayerSideTests
     }
 
     [Fact]
-    public void Job8_PauseResumeSettingsHandFadesAndExit()
+    public void PauseResumeSettingsHandFadesAndExit()
     {
         Scenes.Level l = Quiet();
         GameUIController ui = l.ui;
@@ -243,8 +241,6 @@ public class PlayerSideTests
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(0, Data.getBulletLevel());
     }
-
-    // ---- the rules, branches and error paths under them ----
 
     [Fact]
     public void TheContinueChoicesAndAdResultsGiveFullLivesOrOneLife()

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 10 and 11: GameDataSingleton's saved settings and the high-score tables.</summary>
+/// <summary>GameDataSingleton's saved settings and the high-score tables.</summary>
 public class SettingsTests
 {
     static GameDataSingleton Reloaded()
