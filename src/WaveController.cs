@@ -22,7 +22,6 @@ public class WaveController : MonoBehaviour {
     public Transform[] EnemyPrefabs;
 
     private string[] nameCache;
-    private WaveSyncroPrefabSpawner spawner;
     public Transform[] Spawners;
     private static WaveController _lsInstance;
     public GameUIController gameUIController;
@@ -71,8 +70,7 @@ public class WaveController : MonoBehaviour {
         // and getPath map path IDs onto. Every entry must carry a WaveSyncroPrefabSpawner.
         for (int i = 0; i < Spawners.Length; i++)
         {
-            spawner = Spawners[i].GetComponent<WaveSyncroPrefabSpawner>();
-            _syncroSpawners.Add(spawner);
+            _syncroSpawners.Add(Spawners[i].GetComponent<WaveSyncroPrefabSpawner>());
         
         }
         InitPath();

@@ -215,8 +215,7 @@ public class WaveSyncroPrefabSpawner : MonoBehaviour {
 	
     protected virtual bool CanSpawnOne()
     {
-        bool canspawn =  SpawnedMembersAreAllBeyondDistance(_trans, _spawnedWaveMembers, 5);
-        return canspawn;
+        return SpawnedMembersAreAllBeyondDistance(_trans, _spawnedWaveMembers, 5);
     }
 	
     public void RemoveSpawnedMember(Transform transMember)
